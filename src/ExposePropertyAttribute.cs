@@ -1,0 +1,8 @@
+using System;
+using UnityEngine;
+
+[AttributeUsage(AttributeTargets.Property)]
+public class ExposePropertyAttribute : System.Attribute
+{
+
+}

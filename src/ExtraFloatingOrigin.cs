@@ -1,0 +1,55 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+
+public class ExtraFloatingOrigin : MonoBehaviour
+{
+    public Transform[] moveObjects;
+
+    void OnTriggerEnter(Collider c)
+    {
+        // Only layer 9 recentres the world.
+        if (c.gameObject.layer == 9)
+        {
+            StartCoroutine(Move());
+        }
+    }
+
+    IEnumerator Move()
+    {
+        // Waits for the frame's end so the shift happens after that frame's movement.
+        yield return new WaitForEndOfFrame();
+
+        // Read once before moving, since this trigger may itself be among the moved objects.
+        var distance = transform.position;
+
+        foreach (var e in moveObjects)
+        {
+            e.position -= distance;
+        }
+
+        var count = RuntimeObjectHolder.instance.childCount;
+        for (int i = 0; i < count; i++)
+        {
+            RuntimeObjectHolder.instance.GetChild(i).position -= distance;
+        }
+
+        // Live particles are moved too; otherwise they would stay at the old coordinates.
+        var particles = FindObjectsOfType<ParticleSystem>();
+        foreach (var group in particles)
+        {
+            var main1 = group.main;
+            // Sized to maxParticles so GetParticles can return every live particle.
+            var emitterParticles = new ParticleSystem.Particle[main1.maxParticles];
+            var count2 = group.GetParticles(emitterParticles);
+
+            for (var i = 0; i < count2; i++)
+            {
+                emitterParticles[i].position -= distance;
+            }
+
+            group.SetParticles(emitterParticles, count2);
+        }
+    }
+}

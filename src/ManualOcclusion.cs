@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class ManualOcclusion : MonoBehaviour
+{
+	public bool useRenderer;
+
+	Renderer rend;
+
+	void Start()
+	{
+		rend = GetComponent<Renderer>();
+
+		if (!rend)
+		{
+			enabled = false;
+		}
+	}
+
+	void OnBecameVisible()
+	{	
+		if (!enabled)
+			return;
+
+		if (useRenderer)
+		{
+			rend.enabled = true;
+		}else{
+			gameObject.SetActive(true);
+		}
+	}
+
+	void OnBecameInvisible()
+	{
+		if (!enabled)
+			return;
+
+		if (useRenderer)
+		{
+			rend.enabled = false;
+		}else{
+			gameObject.SetActive(false);
+		}
+	}
+}

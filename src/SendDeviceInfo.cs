@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.Networking;
+using SimpleJSON;
+
+public class SendDeviceInfo : MonoBehaviour
+{
+}
