@@ -98,6 +98,7 @@ public class ChangeLocale : MonoBehaviour
         if (local)
         {
             Localization.language = local.key;
+            UILocalizeUnity.UpdateUnityUI();
 
             PlayerPrefs.SetString("language", local.key);
         }

@@ -1,0 +1,103 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The start: does the host's part of the engine. It registers the build list and the loader prefab, loads build
+/// index 0 and runs the frames (60 a second of game time) while it reads commands, one a line, from standard input.
+/// </summary>
+public static class Program
+{
+    const float FrameTime = 1f / 60;
+
+    public static void Main()
+    {
+        Scenes.Register();
+        SceneManager.LoadScene(0);
+        StandIn.Frame(FrameTime);
+        string line;
+        while ((line = Console.ReadLine()) != null && Execute(line))
+        {
+        }
+        StandIn.Quit();
+    }
+
+    /// <summary>Runs one command; false on quit. Every command but wait is followed by one frame.</summary>
+    public static bool Execute(string line)
+    {
+        string[] w = Split(line);
+        if (w.Length == 0) return true;
+        switch (w[0])
+        {
+            case "quit":
+                return false;
+            case "wait":
+                StandIn.Run(Number(w[1]), FrameTime);
+                return true;
+            case "axis":
+                StandIn.SetAxis(w[1], Number(w[2]));
+                break;
+            case "key":
+                StandIn.SetKey(Enum.Parse<KeyCode>(w[1]), w[2] == "down");
+                break;
+            case "touch":
+                StandIn.SetTouch(int.Parse(w[1]), new Vector2(Number(w[2]), Number(w[3])), Enum.Parse<TouchPhase>(w[4]));
+                break;
+            case "tilt":
+                StandIn.SetAcceleration(new Vector3(Number(w[1]), Number(w[2]), Number(w[3])));
+                break;
+            case "click":
+                Click(w[1], w[2], w.Length > 3 ? w[3] : null);
+                break;
+            case "load":
+                SceneManager.LoadScene(w[1]);
+                break;
+            case "print":
+                GameObject go = StandIn.Find(w[1]);
+                Console.WriteLine(go == null ? w[1] + " not found" : w[1] + " at " + go.transform.position + (go.activeInHierarchy ? " active" : " inactive"));
+                break;
+            default:
+                Console.WriteLine("unknown command: " + line);
+                break;
+        }
+        StandIn.Frame(FrameTime);
+        return true;
+    }
+
+    /// <summary>A UI click: the method gets its argument as the button would hand it, then SendMessage calls it.</summary>
+    static void Click(string objectName, string method, string arg)
+    {
+        GameObject go = StandIn.Find(objectName);
+        if (go == null)
+        {
+            Console.WriteLine(objectName + " not found");
+            return;
+        }
+        object value = arg;
+        MethodInfo m = go.GetComponents<MonoBehaviour>()
+            .Select(c => c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            .FirstOrDefault(x => x != null && x.GetParameters().Length == 1);
+        if (m != null && arg != null)
+        {
+            Type type = m.GetParameters()[0].ParameterType;
+            if (type.IsEnum) value = Enum.Parse(type, arg);
+            else if (typeof(Component).IsAssignableFrom(type)) value = StandIn.Find(arg)?.GetComponent(type);
+            else value = Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+        }
+        go.SendMessage(method, value);
+    }
+
+    static float Number(string s)
+    {
+        return float.Parse(s, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>Splits on spaces; "double quotes" keep a name with spaces together.</summary>
+    static string[] Split(string line)
+    {
+        return line.Split('"').SelectMany((part, i) => i % 2 == 1 ? new[] { part } : part.Split(' ', StringSplitOptions.RemoveEmptyEntries)).ToArray();
+    }
+}

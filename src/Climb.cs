@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Climb mode: with gravity off, climbs up while the input pushes the way the character faces (into
+/// the wall) and down while it pulls away. On enable it hands its SoundCharacter to the Animator's
+/// ClimbCharacterSoundBehaviour. Off until PlayerController switches to it.
+/// </summary>
+public class Climb : MonoBehaviour, IPlayerState
+{
+	public float climbSpeed = 2f;
+
+	void Awake()
+	{
+		enabled = false;
+	}
+
+	void OnEnable()
+	{
+		ClimbCharacterSoundBehaviour sound = GetComponent<Animator>().GetBehaviour<ClimbCharacterSoundBehaviour>();
+		if (sound != null)
+		{
+			sound.SetSoundPlayer(GetComponent<SoundCharacter>());
+		}
+	}
+
+	void OnDisable()
+	{
+		GetComponent<Rigidbody>().useGravity = true;
+	}
+
+	public void Move(Vector3 move, bool crouch, bool jump, Vector3 lookPos)
+	{
+		float up = Vector3.Dot(move, transform.forward);
+		Rigidbody rig = GetComponent<Rigidbody>();
+		rig.useGravity = false;
+		rig.velocity = Vector3.up * up * climbSpeed;
+		GetComponent<Animator>().SetFloat(PlayerDot.HashPara.forward, up);
+	}
+}

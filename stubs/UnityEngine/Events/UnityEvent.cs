@@ -1,0 +1,23 @@
+// Stand-in for UnityEngine.Events: UnityAction and UnityEvent, a plain list of listeners that Invoke
+// calls in order (Button.onClick is one).
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public class UnityEvent
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+
+        public void Invoke()
+        {
+            foreach (var call in listeners.ToArray())
+                call();
+        }
+    }
+}

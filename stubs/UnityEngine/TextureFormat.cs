@@ -1,0 +1,14 @@
+// Stand-in for UnityEngine's TextureFormat (Unity's values); Texture2D tells only RGB24 (no alpha)
+// from the others when it writes a PNG.
+namespace UnityEngine
+{
+    public enum TextureFormat
+    {
+        Alpha8 = 1,
+        ARGB4444 = 2,
+        RGB24 = 3,
+        RGBA32 = 4,
+        ARGB32 = 5,
+        RGB565 = 7
+    }
+}
