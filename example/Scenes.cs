@@ -19,6 +19,31 @@ public static partial class Scenes
         StandIn.RegisterScene("Extras", Extras);
     }
 
+    /// <summary>
+    /// A LoadingScreen with its two panels: the open panel plays its cubes to "Rotating Cubes Stop" on arrival, the
+    /// close panel (shown by a load) plays "Rotating Cubes" and leaves it, which starts the switch.
+    /// </summary>
+    public static LoadingScreen LoadingScreen()
+    {
+        var screen = new GameObject("LoadingScreen").AddComponent<LoadingScreen>();
+        screen.openPanel = Panel("Open Panel", screen.transform, "Rotating Cubes Open", "Rotating Cubes Stop");
+        screen.closePanel = Panel("Close Panel", screen.transform, "Rotating Cubes", "Rotating Cubes End");
+        screen.closePanel.SetActive(false);
+        return screen;
+    }
+
+    static GameObject Panel(string name, Transform parent, string first, string then)
+    {
+        var panel = new GameObject(name);
+        panel.transform.parent = parent;
+        var controller = new RuntimeAnimatorController();
+        controller.AddState(first, 1f, then);
+        controller.AddState(then, 1f);
+        controller.AddBehaviour(ScriptableObject.CreateInstance<LoadingScreenBehaviour>());
+        panel.AddComponent<Animator>().runtimeAnimatorController = controller;
+        return panel;
+    }
+
     static void MainMenu() { }
     static void InterScene() { }
     static void Level() { }

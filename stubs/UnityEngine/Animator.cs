@@ -98,7 +98,6 @@ namespace UnityEngine
         /// <summary>Called by the frame loop once a frame, after Update, with the scaled frame time.</summary>
         internal static void UpdateAll(float dt)
         {
-            AudioSource.WakeAll();
             foreach (GameObject go in StandIn.Objects)
             {
                 if (!go.activeInHierarchy) continue;

@@ -68,7 +68,7 @@ namespace UnityEngine
             if (playOnAwake) Play();
         }
 
-        /// <summary>Called once a frame (from Animator.UpdateAll, after Update).</summary>
+        /// <summary>Called once a frame by the frame loop, after Start.</summary>
         internal static void WakeAll()
         {
             foreach (GameObject go in StandIn.Objects)

@@ -152,6 +152,7 @@ namespace UnityEngine
             SceneManager.Process();
             Time.BeginFrame(dt);
             CallStarts();
+            AudioSource.WakeAll();
             while (Time.NextFixedStep())
             {
                 CallStarts();
