@@ -17,6 +17,7 @@ public static partial class Scenes
         for (int i = 1; i <= 5; i++) StandIn.RegisterScene("Cut" + i, Cutscene);
         StandIn.RegisterScene("Intro", Intro);
         StandIn.RegisterScene("Extras", Extras);
+        InterSceneLoader();
     }
 
     /// <summary>
@@ -43,12 +44,4 @@ public static partial class Scenes
         panel.AddComponent<Animator>().runtimeAnimatorController = controller;
         return panel;
     }
-
-    static void MainMenu() { }
-    static void InterScene() { }
-    static void Level() { }
-    static void LevelSelector() { }
-    static void Cutscene() { }
-    static void Intro() { }
-    static void Extras() { }
 }

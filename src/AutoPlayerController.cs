@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Makes the player walk by itself while active, through PlayerController.autoForward.
+/// Makes the player walk by itself in direction dir (1 right, -1 left) while active: PlayerController reads
+/// dir in place of the input while PlayerController.autoForward is set.
 /// </summary>
 public class AutoPlayerController : MonoBehaviour
 {

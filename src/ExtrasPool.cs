@@ -27,7 +27,8 @@ public static class ExtrasPool
             }
         }
 
-        GameObject created = Object.Instantiate(prefab);
+        // Kept under RuntimeObjectHolder, so ExtraFloatingOrigin shifts it with the other runtime objects.
+        GameObject created = Object.Instantiate(prefab, RuntimeObjectHolder.instance);
         prefabOf[created] = prefab;
         return created;
     }

@@ -308,9 +308,9 @@ public class MainMenu : MMenu {
         GameObject prefab = Resources.Load<GameObject>("Inter Scene Loader");
         InterScene load = prefab.GetComponent<InterScene>();
 
-        // The duration comes from the loader prefab, indexed by build index minus 17. The cutscene
+        // The duration comes from the loader prefab, indexed by build index minus 18. The cutscene
         // unloads by itself when the time is up.
-        float duration = load.cutSceneDuration[s.buildIndex - 17];
+        float duration = load.cutSceneDuration[s.buildIndex - 18];
         Invoke("StartUnload", duration);
 
         cutscene = s;

@@ -411,7 +411,7 @@ public class PlayerController : MonoBehaviour, IOptions
 		// overrides multi.
 		float multi = lastDisp = Mathf.Clamp(maxDis / maxMagnitude, -1f, 1f);
 		if (autoForward){
-			multi = 1;
+			multi = GetComponent<AutoPlayerController>().dir;
 		}
 
 		if (PlayerDot.instance.platform != null)
@@ -466,7 +466,7 @@ public class PlayerController : MonoBehaviour, IOptions
 		float x = Input.GetAxis("Horizontal")/0.7071f;
 		x = Mathf.Clamp(x, -1, 1);
 		if (autoForward){
-			x = 1;
+			x = GetComponent<AutoPlayerController>().dir;
 		}
 		crouch = Input.GetKey(KeyCode.C) || Mathf.Min(Input.GetAxis("Vertical")/0.7071f, 1) < -0.5f;
 		grab = Input.GetAxis("Pull") > 0;

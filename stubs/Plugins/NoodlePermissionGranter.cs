@@ -12,6 +12,11 @@ public static class NoodlePermissionGranter
 
     public static event Action<bool> PermissionRequestCallback;
 
+    static NoodlePermissionGranter()
+    {
+        StandIn.Resetting += () => PermissionRequestCallback = null;
+    }
+
     public static void GrantPermission(NoodleAndroidPermission permission)
     {
         StandIn.Log("permission " + permission + " granted: no runtime permission on a desktop");

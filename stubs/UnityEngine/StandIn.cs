@@ -206,7 +206,7 @@ namespace UnityEngine
             activeScene = new SceneData("Untitled", -1);
             dontDestroyScene = new SceneData("DontDestroyOnLoad", -1);
             loadingScene = null;
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"), "Android", "data", "app", "files");
             Random.InitState(0);
             Resetting?.Invoke();
         }

@@ -2,7 +2,7 @@
 // then one column per language, named in the first row; fields may be quoted, with "" for a quote).
 // Setting the language loads its column and updates every UILocalize, as NGUI's "OnLocalize"
 // broadcast does. Get gives the text, or the key itself where the table has none. Until a language
-// is set, English is used.
+// is set, English is used; StandIn.Reset forgets the language.
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
@@ -11,6 +11,11 @@ public static class Localization
 {
     static string mLanguage;
     static Dictionary<string, string> mTexts;
+
+    static Localization()
+    {
+        StandIn.Resetting += () => mTexts = null;
+    }
 
     public static string language
     {

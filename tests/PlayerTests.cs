@@ -1,0 +1,116 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class PlayerTests
+{
+    static GameObject Level1(int keyboard = 1)
+    {
+        StandIn.Reset();
+        PlayerPrefs.SetInt("JoystickOrKeyboard", keyboard);
+        PlayerController.autoForward = false;
+        Scenes.Register();
+        SceneManager.LoadScene("Level1");
+        StandIn.Frame();
+        return StandIn.Find("Player");
+    }
+
+    static void Run(params string[] commands)
+    {
+        foreach (string c in commands) Program.Execute(c);
+    }
+
+    [Fact]
+    public void KeyboardWalksBothWaysAndAHeldJumpJumpsOnce()
+    {
+        Transform player = Level1().transform;
+        Run("axis Horizontal 1", "wait 1");
+        Assert.InRange(player.position.x, 2.5f, 3.5f);
+        Run("axis Horizontal -1", "wait 0.5");
+        Assert.InRange(player.position.x, 1f, 2.2f);
+        Run("axis Horizontal 0", "axis Jump 1", "wait 0.3");
+        Assert.True(player.position.y > 1f);
+        Run("wait 1.5");
+        Assert.Equal(0f, player.position.y, 3);
+        StandIn.Quit();
+    }
+
+    [Fact]
+    public void SlideZoneSwitchesTheModeAndLeavingSwitchesBack()
+    {
+        GameObject player = Level1();
+        Run("axis Horizontal 1", "wait 2");
+        Assert.True(player.GetComponent<Slide>().enabled);
+        Assert.False(player.GetComponent<PlayerDot>().enabled);
+        Run("axis Horizontal 0", "wait 1");
+        Assert.True(player.transform.position.x > 7.3f);
+        Assert.False(player.GetComponent<Slide>().enabled);
+        Assert.True(player.GetComponent<PlayerDot>().enabled);
+        StandIn.Quit();
+    }
+
+    [Fact]
+    public void PushPullNeedsTheGrabAndMovesTheMechanism()
+    {
+        GameObject player = Level1();
+        Transform mechanism = StandIn.Find("PushPull").transform;
+        Run("axis Horizontal 1", "wait 3.5");
+        Assert.True(player.GetComponent<PlayerDot>().enabled);
+        Run("axis Pull 1", "wait 0.5");
+        Assert.True(player.GetComponent<PushPull>().enabled);
+        Assert.True(mechanism.GetComponent<Mechanism>().isGrabbed);
+        Assert.True(mechanism.position.x > 12f);
+        Run("axis Pull 0", "wait 0.1");
+        Assert.True(player.GetComponent<PlayerDot>().enabled);
+        StandIn.Quit();
+    }
+
+    [Fact]
+    public void PullingAwayAtTheFootOfAClimbWalksOffIt()
+    {
+        GameObject player = Level1();
+        Run("axis Horizontal 1", "wait 5.7");
+        Assert.True(player.GetComponent<Climb>().enabled);
+        Assert.True(player.transform.position.y > 0.5f);
+        Run("axis Horizontal -1", "wait 1.5");
+        Assert.True(player.transform.position.x < 15f);
+        Assert.True(player.GetComponent<PlayerDot>().enabled);
+        Assert.True(player.GetComponent<Rigidbody>().useGravity);
+        StandIn.Quit();
+    }
+
+    [Fact]
+    public void TouchOptionWalksOnTheLeftAndJumpsAtTheFarRight()
+    {
+        Transform player = Level1(0).transform;
+        Run("axis Horizontal 1", "touch 0 100 300 Began", "wait 0.5");
+        Assert.InRange(player.position.x, -1.7f, -1f);
+        Run("touch 0 100 300 Ended", "touch 1 1850 200 Began", "wait 0.3");
+        Assert.True(player.position.y > 1f);
+        StandIn.Quit();
+    }
+
+    [Fact]
+    public void DeathZoneSendsThePlayerBackToItsStart()
+    {
+        Transform player = Level1().transform;
+        Run("axis Horizontal -1", "wait 2");
+        Assert.InRange(player.position.x, -1.5f, 0f);
+        StandIn.Quit();
+    }
+
+    [Fact]
+    public void AutoControllerWalksInTheNotifiedDirection()
+    {
+        Transform player = Level1().transform;
+        NotifyIAutoPlayerController notify = null;
+        StandIn.Build(() => notify = new GameObject("Auto").AddComponent<NotifyIAutoPlayerController>());
+        notify.direction = -1f;
+        Run("wait 0.1");
+        notify.OnEnd();
+        Run("axis Horizontal 1", "wait 0.5");
+        Assert.InRange(player.position.x, -1.7f, -1f);
+        StandIn.Quit();
+        Assert.False(PlayerController.autoForward);
+    }
+}
