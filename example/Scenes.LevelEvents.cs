@@ -46,7 +46,8 @@ public static partial class Scenes
         station.backgroundManager.stonehenge = Background("Stonehenge Background");
         station.finalSoundController = Source(new GameObject("Final Sound"), "final", 3f).gameObject.AddComponent<FinalSoundController>();
 
-        // The player's climb sounds, and the climbing states of its Animator, entered on ClimbStart and left on ClimbEnd.
+        // The player's climb sounds and its Animator's climbing states, entered on the climb mode's ClimbStart
+        // trigger and left on its ClimbEnd.
         var player = StandIn.Find("Player").GetComponent<SoundCharacter>();
         player.climbGrabClip = Clip("grab", 0.3f);
         player.climbSounds = new[] { Clip("step", 0.2f) };
@@ -77,7 +78,7 @@ public static partial class Scenes
     static MainBackgroundManager Background(string name)
     {
         var source = Source(new GameObject(name), name, 60f);
-        source.loop = true;
+        source.playOnAwake = source.loop = true;
         var fades = new RuntimeAnimatorController();
         fades.AddState("Playing", 1f);
         fades.AddState("MaxVolume", 1f);

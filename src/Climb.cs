@@ -4,8 +4,8 @@ using UnityEngine;
 /// Climb mode: with gravity off, climbs up while the input pushes the way the character faced when it
 /// began climbing (into the wall) and down while it pulls away; at the foot of the wall pulling away
 /// walks off it. The input is the stick's horizontal move, the only one PlayerController passes.
-/// On enable it hands its SoundCharacter to the Animator's ClimbCharacterSoundBehaviour. Off until
-/// PlayerController switches to it.
+/// On enable it hands its SoundCharacter to the Animator's ClimbCharacterSoundBehaviour and sets the
+/// Animator's ClimbStart trigger, on disable ClimbEnd. Off until PlayerController switches to it.
 /// </summary>
 public class Climb : MonoBehaviour, IPlayerState
 {
@@ -21,7 +21,9 @@ public class Climb : MonoBehaviour, IPlayerState
 	void OnEnable()
 	{
 		wall = transform.forward;
-		ClimbCharacterSoundBehaviour sound = GetComponent<Animator>().GetBehaviour<ClimbCharacterSoundBehaviour>();
+		Animator anim = GetComponent<Animator>();
+		anim.SetTrigger("ClimbStart");
+		ClimbCharacterSoundBehaviour sound = anim.GetBehaviour<ClimbCharacterSoundBehaviour>();
 		if (sound != null)
 		{
 			sound.SetSoundPlayer(GetComponent<SoundCharacter>());
@@ -31,6 +33,7 @@ public class Climb : MonoBehaviour, IPlayerState
 	void OnDisable()
 	{
 		GetComponent<Rigidbody>().useGravity = true;
+		GetComponent<Animator>().SetTrigger("ClimbEnd");
 	}
 
 	public void Move(Vector3 move, bool crouch, bool jump, Vector3 lookPos)

@@ -10,14 +10,13 @@ public class EventTests
         public void ReInit() => act();
     }
 
-    /// <summary>A player at the origin and a death zone at x 5.</summary>
     static GameObject Player()
     {
         var p = new GameObject("Player", typeof(PlayerDot), typeof(BoxCollider));
         p.GetComponent<Rigidbody>().useGravity = false;
-        var death = new GameObject("Death", typeof(BoxCollider));
-        death.layer = Layers.DEATH;
-        death.GetComponent<BoxCollider>().isTrigger = true;
+        var death = Add<BoxCollider>("Death");
+        death.isTrigger = true;
+        death.gameObject.layer = Layers.DEATH;
         death.transform.position = Vector3.right * 5;
         return p;
     }
@@ -29,39 +28,36 @@ public class EventTests
         Assert.Equal(Vector3.zero, p.transform.position);
     }
 
+    static T Add<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
+
     [Fact]
     public void NotifyActivatesTargetsAfterTheirDelays()
     {
         StandIn.Reset();
-        GameObject a = null, b = null;
+        EnableOnActivate now = null, later = null;
         NotifyIActivable n = null;
         StandIn.Build(() =>
         {
-            a = new GameObject("A");
-            b = new GameObject("B");
-            a.SetActive(false);
-            b.SetActive(false);
-            var later = new GameObject("Later").AddComponent<EnableOnActivate>();
-            later.gos = new[] { b };
-            later.enable = true;
-            var targets = new GameObject("Targets");
-            var enable = targets.AddComponent<EnableOnActivate>();
-            enable.gos = new[] { a };
-            enable.enable = true;
-            targets.AddComponent<ActivateAfterTime>().activables = new MonoBehaviour[] { later };
-            n = new GameObject("Notify").AddComponent<NotifyIActivable>();
+            now = Add<EnableOnActivate>("Targets");
+            later = Add<EnableOnActivate>("Later");
+            now.gos = new[] { new GameObject("A") };
+            later.gos = new[] { new GameObject("B") };
+            foreach (var e in new[] { now, later }) e.gos[0].SetActive(false);
+            now.enable = later.enable = true;
+            now.gameObject.AddComponent<ActivateAfterTime>().activables = new[] { later };
+            n = Add<NotifyIActivable>("Notify");
             n.delay = 0.5f;
-            n.activables = new[] { targets };
+            n.activables = new[] { now.gameObject };
             n.iActivables = new MonoBehaviour[0];
         });
         ((INotify)n).OnEnd();
         StandIn.Run(0.45f);
-        Assert.False(a.activeSelf);
+        Assert.False(now.gos[0].activeSelf);
         StandIn.Run(0.1f);
-        Assert.True(a.activeSelf);
-        Assert.False(b.activeSelf);
+        Assert.True(now.gos[0].activeSelf);
+        Assert.False(later.gos[0].activeSelf);
         StandIn.Run(1f);
-        Assert.True(b.activeSelf);
+        Assert.True(later.gos[0].activeSelf);
     }
 
     [Fact]
@@ -72,34 +68,31 @@ public class EventTests
         GameObjectNotify g = null;
         CopyPosition c = null;
         NotifyIRespawn taker = null;
-        Spy spy = null;
         StandIn.Build(() =>
         {
             p = Player();
             obj = new GameObject("Obj");
             obj.SetActive(false);
-            g = new GameObject("G").AddComponent<GameObjectNotify>();
+            g = Add<GameObjectNotify>("G");
             g.objects = new[] { obj };
-            g.respawnable = true;
-            c = new GameObject("C").AddComponent<CopyPosition>();
+            c = Add<CopyPosition>("C");
             c.target = new GameObject("Target").transform;
             c.target.position = Vector3.up;
             c.constrains = Vector3.one;
-            c.respawn = true;
+            g.respawnable = c.respawn = true;
             c.lateUpdate = false;
-            taker = new GameObject("Taker").AddComponent<NotifyIRespawn>();
+            taker = Add<NotifyIRespawn>("Taker");
             taker.respawnableObjects = new[] { g.gameObject, c.gameObject };
-            spy = new GameObject("Spy").AddComponent<Spy>();
         });
-        // Between priorities 0 and 5: the objects are put back, the copy is not yet moved.
+        // At priority 1 the objects are back, the copy not yet moved.
         bool seen = false;
+        var spy = Add<Spy>("Spy");
         spy.act = () => seen = !obj.activeSelf && c.transform.position == Vector3.zero;
         Respawn.AddToRespawnList(spy, 1);
         ((INotify)g).OnEnd();
         Assert.True(obj.activeSelf);
         Die(p);
-        Assert.True(seen);
-        Assert.False(obj.activeSelf);
+        Assert.True(seen && !obj.activeSelf);
         Assert.Equal(Vector3.up, c.transform.position);
 
         ((INotify)taker).OnEnd();
@@ -117,33 +110,32 @@ public class EventTests
         StandIn.Reset();
         StandIn.DefineLayer(Layers.IgnorePlayer, "IgnorePlayer");
         GameObject p = null, model = null, obj = null;
-        Platform platform = null;
         NotifyPlatform np = null;
         LayerSwitchNotify ls = null;
         StandIn.Build(() =>
         {
             p = Player();
             model = new GameObject("Model");
-            new GameObject("Models").AddComponent<ModelSelectorSystem>().models = new[] { model.transform };
-            platform = new GameObject("Platform").AddComponent<Platform>();
-            np = new GameObject("NP").AddComponent<NotifyPlatform>();
-            np.platforms = new[] { platform };
+            Add<ModelSelectorSystem>("Models").models = new[] { model.transform };
+            np = Add<NotifyPlatform>("NP");
+            np.platforms = new[] { Add<Platform>("Platform") };
             np.activate = np.activateOnAwake = np.respawnable = true;
             obj = new GameObject("Obj");
-            ls = new GameObject("LS").AddComponent<LayerSwitchNotify>();
+            ls = Add<LayerSwitchNotify>("LS");
             ls.nextLayer = "IgnorePlayer";
             ls.objects = new[] { obj };
             ls.playerModel = ls.respawnable = true;
         });
-        Assert.False(platform.gameObject.activeSelf);
+        var platform = np.platforms[0].gameObject;
+        Assert.False(platform.activeSelf);
         ((INotify)np).OnEnd();
         ((INotify)ls).OnEnd();
         StandIn.Frame();
-        Assert.True(platform.gameObject.activeSelf);
+        Assert.True(platform.activeSelf);
         Assert.Equal(Layers.IgnorePlayer, obj.layer);
         Assert.Equal(Layers.IgnorePlayer, model.layer);
         Die(p);
-        Assert.False(platform.gameObject.activeSelf);
+        Assert.False(platform.activeSelf);
         Assert.Equal(0, obj.layer);
         Assert.Equal(0, model.layer);
     }
