@@ -54,25 +54,25 @@ public static partial class Scenes
         stats.panel = MenuChild(stats.transform, "Stats Panel", false);
         stats.labels = new UILabel[14];
         stats.parTimes = new float[14];
-        var kidu = new GameObject("Mascot");
-        var face = kidu.AddComponent<KiduInterface>();
+        var mascot = new GameObject("Mascot");
+        var face = mascot.AddComponent<KiduInterface>();
         face.levelIndicators = new GameObject[14];
         for (int i = 0; i < 14; i++)
         {
             stats.labels[i] = MenuChild(stats.panel.transform, "Stats Level" + (i + 1), true).AddComponent<UILabel>();
             stats.parTimes[i] = 60;
-            face.levelIndicators[i] = MenuChild(kidu.transform, "Level Light" + (i + 1), false);
+            face.levelIndicators[i] = MenuChild(mascot.transform, "Level Light" + (i + 1), false);
         }
 
-        var controller = menu.kiduController = kidu.AddComponent<KiduController>();
-        controller.kidu = MenuAnimator(kidu, "White", "White", "Black", "Black");
+        var controller = menu.kiduController = mascot.AddComponent<KiduController>();
+        controller.kidu = MenuAnimator(mascot, "White", "White", "Black", "Black");
         controller.paramNameX = face.paramNameX = "X";
         controller.paramNameY = face.paramNameY = "Y";
         controller.deadZone = 0.1f;
         controller.cam = face.cam = cam3D;
         controller.subtitleTweener = MenuTween("Subtitle", false);
         controller.subtitleTweener.playDirection = AnimationOrTween.Direction.Forward;
-        face.xAnimated = face.yAnimated = new[] { MenuChild(kidu.transform, "Mascot Eyes", true).AddComponent<Animator>() };
+        face.xAnimated = face.yAnimated = new[] { MenuChild(mascot.transform, "Mascot Eyes", true).AddComponent<Animator>() };
 
         new GameObject("Notifications", typeof(NotificationManager));
         LoadingScreen();

@@ -43,7 +43,6 @@ namespace UnityEngine
 
         public float GetFloat(string name) => GetFloat(StringToHash(name));
         public float GetFloat(int id) => floats.TryGetValue(id, out float v) ? v : 0f;
-        public void SetFloat(string name, float value) => SetFloat(StringToHash(name), value);
         public void SetFloat(int id, float value) => floats[id] = value;
 
         /// <summary>Moves the value toward value as Mathf.SmoothDamp does, over about dampTime seconds.</summary>
@@ -54,9 +53,7 @@ namespace UnityEngine
             damping[id] = velocity;
         }
 
-        public bool GetBool(string name) => GetBool(StringToHash(name));
         public bool GetBool(int id) => bools.TryGetValue(id, out bool v) && v;
-        public void SetBool(string name, bool value) => SetBool(StringToHash(name), value);
         public void SetBool(int id, bool value) => bools[id] = value;
 
         public void SetTrigger(string name) => SetTrigger(StringToHash(name));
@@ -65,9 +62,6 @@ namespace UnityEngine
             triggers.Add(id);
             StandIn.Log("animator " + name + ": trigger '" + (names.TryGetValue(id, out string n) ? n : id.ToString()) + "'");
         }
-
-        public void ResetTrigger(string name) => ResetTrigger(StringToHash(name));
-        public void ResetTrigger(int id) => triggers.Remove(id);
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) =>
             Ask(StringToHash(stateName), normalizedTime, 0f);

@@ -7,8 +7,6 @@ namespace UnityEngine
     {
         public RenderTexture targetTexture;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
-        public float fieldOfView = 60f;
 
         public static Camera main
         {

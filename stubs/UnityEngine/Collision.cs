@@ -15,6 +15,5 @@ namespace UnityEngine
 
         /// <summary>The other body's object, or the other collider's when it has no Rigidbody (as in Unity).</summary>
         public GameObject gameObject => rigidbody != null ? rigidbody.gameObject : collider.gameObject;
-        public Transform transform => gameObject.transform;
     }
 }

@@ -50,7 +50,6 @@ namespace UnityEngine
         static readonly List<Coroutine> running = new List<Coroutine>();
 
         readonly MonoBehaviour owner;
-        readonly IEnumerator root;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         object waitingOn;
         float resumeAt;
@@ -66,7 +65,6 @@ namespace UnityEngine
         Coroutine(MonoBehaviour owner, IEnumerator root)
         {
             this.owner = owner;
-            this.root = root;
             stack.Push(root);
         }
 
@@ -93,11 +91,6 @@ namespace UnityEngine
         internal static void StopAll(MonoBehaviour owner)
         {
             foreach (Coroutine c in running) if (c.owner == owner) c.done = true;
-        }
-
-        internal static void StopRoutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine c in running) if (c.owner == owner && c.root == routine) c.done = true;
         }
 
         internal void Stop()

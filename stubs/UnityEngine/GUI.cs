@@ -17,8 +17,6 @@ namespace UnityEngine
             return Clicked(text);
         }
 
-        public static void Label(Rect position, string text) { }
-
         internal static bool Clicked(string caption)
         {
             if (pendingClick == null || pendingClick != caption)

@@ -9,27 +9,17 @@ namespace UnityEngine
             return GUI.Clicked(text);
         }
 
-        public static void Label(string text, params GUILayoutOption[] options) { }
-
         public static void BeginVertical(params GUILayoutOption[] options) { }
         public static void EndVertical() { }
-        public static void BeginHorizontal(params GUILayoutOption[] options) { }
-        public static void EndHorizontal() { }
 
-        public static GUILayoutOption Height(float height) { return new GUILayoutOption("Height", height); }
-        public static GUILayoutOption Width(float width) { return new GUILayoutOption("Width", width); }
+        public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
     }
 
-    /// <summary>A layout size request; kept, though there is no layout to use it.</summary>
+    /// <summary>A layout size request; there is no layout to use it.</summary>
     public sealed class GUILayoutOption
     {
-        internal readonly string kind;
-        internal readonly float value;
-
-        internal GUILayoutOption(string kind, float value)
+        internal GUILayoutOption()
         {
-            this.kind = kind;
-            this.value = value;
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.GameObject: name, tag, layer, active self and in hierarchy, its components
-// (AddComponent honours RequireComponent and sends Awake/OnEnable as Unity does), SendMessage and Find.
+// (AddComponent honours RequireComponent and sends Awake/OnEnable as Unity does) and SendMessage.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,16 +37,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return transformField; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
-        public Scene scene
-        {
-            get { return new Scene(sceneData); }
         }
 
         public bool activeSelf
@@ -90,10 +80,7 @@ namespace UnityEngine
         {
             foreach (RequireComponent r in type.GetCustomAttributes<RequireComponent>(true))
             {
-                foreach (Type required in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                {
-                    if (required != null && GetComponent(required) == null) AddComponent(required);
-                }
+                if (r.m_Type0 != null && GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             }
             Component c = CreateComponent(type);
             if (c is MonoBehaviour mb) StandIn.Awaken(mb);
@@ -119,19 +106,9 @@ namespace UnityEngine
             return components.OfType<T>().ToArray();
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            return components.Where(type.IsInstanceOfType).ToArray();
-        }
-
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive = false)
-        {
-            return GetComponentsInChildren<Component>(includeInactive).FirstOrDefault(type.IsInstanceOfType);
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -159,16 +136,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var found = new List<T>();
-            for (Transform t = transformField; t != null; t = t.parent)
-            {
-                if (includeInactive || t.gameObject.activeInHierarchy) found.AddRange(t.gameObject.GetComponents<T>());
-            }
-            return found.ToArray();
-        }
-
         /// <summary>Calls the method on every MonoBehaviour of this object, enabled or not, if the object is active.</summary>
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
@@ -182,46 +149,6 @@ namespace UnityEngine
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
             }
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
-        }
-
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform child in transformField) child.gameObject.BroadcastMessage(methodName, value, options);
-        }
-
-        /// <summary>Finds an active object by name, or by a path of names separated by '/'.</summary>
-        public static GameObject Find(string name)
-        {
-            string[] path = name.Split('/');
-            foreach (GameObject go in StandIn.Objects)
-            {
-                if (!go.activeInHierarchy || go.name != path[0]) continue;
-                if (path.Length == 1) return go;
-                Transform t = go.transform.Find(string.Join("/", path.Skip(1)));
-                if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-            }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return StandIn.Objects.FirstOrDefault(go => go.activeInHierarchy && go.tag == tag);
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return FindWithTag(tag);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return StandIn.Objects.Where(go => go.activeInHierarchy && go.tag == tag).ToArray();
         }
     }
 }

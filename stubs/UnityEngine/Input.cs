@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public TouchPhase phase;
     }
 
@@ -27,8 +26,6 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
-        internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
-        internal static readonly HashSet<KeyCode> released = new HashSet<KeyCode>();
         internal static readonly List<Touch> touchList = new List<Touch>();
 
         static int resetFrame = -1;
@@ -52,34 +49,14 @@ namespace UnityEngine
             return resetFrame != Time.frameCount && axes.TryGetValue(axisName, out float value) ? value : 0f;
         }
 
-        public static float GetAxisRaw(string axisName)
-        {
-            return GetAxis(axisName);
-        }
-
         public static bool GetKey(KeyCode key)
         {
             return resetFrame != Time.frameCount && held.Contains(key);
         }
 
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return pressed.Contains(key);
-        }
-
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return released.Contains(key);
-        }
-
         public static int touchCount
         {
             get { return touchList.Count; }
-        }
-
-        public static Touch[] touches
-        {
-            get { return touchList.ToArray(); }
         }
 
         public static Touch GetTouch(int index)
@@ -91,20 +68,15 @@ namespace UnityEngine
         public static void ResetInputAxes()
         {
             resetFrame = Time.frameCount;
-            pressed.Clear();
-            released.Clear();
         }
 
         internal static void EndFrame()
         {
-            pressed.Clear();
-            released.Clear();
             touchList.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
             for (int i = 0; i < touchList.Count; i++)
             {
                 Touch t = touchList[i];
                 t.phase = TouchPhase.Stationary;
-                t.deltaPosition = Vector2.zero;
                 touchList[i] = t;
             }
         }

@@ -14,22 +14,7 @@ namespace UnityEngine
 
         public void CancelInvoke()
         {
-            StandIn.RemoveInvokes(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            StandIn.RemoveInvokes(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return StandIn.HasInvoke(this, methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return StandIn.HasInvoke(this, null);
+            StandIn.RemoveInvokes(this);
         }
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -42,24 +27,9 @@ namespace UnityEngine
             return Coroutine.Start(this, routine);
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine((IEnumerator)StandIn.Call(this, methodName, null));
-        }
-
         public void StopCoroutine(Coroutine routine)
         {
             routine?.Stop();
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Coroutine.StopRoutine(this, routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Coroutine.StopAll(this);
         }
 
         public static void print(object message)

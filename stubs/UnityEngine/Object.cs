@@ -51,19 +51,9 @@ namespace UnityEngine
             return ReferenceEquals(this, other);
         }
 
-        public override int GetHashCode()
-        {
-            return base.GetHashCode();
-        }
-
         public override string ToString()
         {
             return name + " (" + GetType().FullName + ")";
-        }
-
-        public int GetInstanceID()
-        {
-            return GetHashCode();
         }
 
         public static void Destroy(Object obj)
@@ -139,11 +129,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return (T)Copy(original, null, true, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Copy(original, parent, true, position, rotation);
         }
 
         public static Object Instantiate(Object original)

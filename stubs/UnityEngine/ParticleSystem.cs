@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's ParticleSystem: a plain list of live particles. While playing with
-// emission on, it emits one particle when Play starts it and then rateOverTimeMultiplier a second at
+// emission on, it emits one particle when Play starts it and then 10 a second at
 // its position, moving each by its velocity until its lifetime ends. It catches up with Time.time
 // whenever it is used (and Simulate advances it by hand). Plays and stops are logged.
 using System;
@@ -9,7 +9,6 @@ namespace UnityEngine
 {
     public enum ParticleSystemStopBehavior
     {
-        StopEmittingAndClear,
         StopEmitting
     }
 
@@ -20,7 +19,6 @@ namespace UnityEngine
             public Vector3 position;
             public Vector3 velocity;
             public float remainingLifetime;
-            public float startLifetime;
         }
 
         /// <summary>A handle: setting its members changes the system, as in Unity.</summary>
@@ -33,12 +31,6 @@ namespace UnityEngine
                 get { return system.emissionEnabled; }
                 set { system.emissionEnabled = value; }
             }
-
-            public float rateOverTimeMultiplier
-            {
-                get { return system.rate; }
-                set { system.rate = value; }
-            }
         }
 
         public struct MainModule
@@ -50,39 +42,24 @@ namespace UnityEngine
                 get { return system.max; }
                 set { system.max = value; }
             }
-
-            public float duration
-            {
-                get { return system.length; }
-                set { system.length = value; }
-            }
-
-            public bool loop
-            {
-                get { return system.looping; }
-                set { system.looping = value; }
-            }
         }
 
         const float StartLifetime = 5f, StartSpeed = 5f;
 
-        bool emissionEnabled = true, looping = true;
-        float rate = 10f, length = 5f;
+        bool emissionEnabled = true;
+        float rate = 10f;
         int max = 1000;
 
         // Live state: an Instantiate copy starts without it, as in Unity.
         [NonSerialized] List<Particle> live = new List<Particle>();
         [NonSerialized] bool playing, paused, emitting;
-        [NonSerialized] float playTime, toEmit, lastTime = -1f;
+        [NonSerialized] float toEmit, lastTime = -1f;
 
         public EmissionModule emission { get { return new EmissionModule { system = this }; } }
         public MainModule main { get { return new MainModule { system = this }; } }
 
         public bool isPlaying { get { CatchUp(); return playing; } }
-        public bool isPaused { get { CatchUp(); return paused; } }
         public bool isStopped { get { CatchUp(); return !playing && !paused; } }
-        public bool isEmitting { get { CatchUp(); return playing && emitting; } }
-        public int particleCount { get { CatchUp(); return live.Count; } }
 
         public void Play(bool withChildren = true)
         {
@@ -93,7 +70,6 @@ namespace UnityEngine
                     continue;
                 if (!ps.paused)   // a fresh start, not a resume
                 {
-                    ps.playTime = 0f;
                     if (ps.emissionEnabled)
                         ps.Emit(1);
                 }
@@ -108,32 +84,11 @@ namespace UnityEngine
             foreach (var ps in Family(withChildren))
             {
                 ps.CatchUp();
-                if (stopBehavior == ParticleSystemStopBehavior.StopEmittingAndClear)
-                    ps.live.Clear();
                 if (ps.playing || ps.paused)
                     StandIn.Log("particles " + ps.name + " stop");
                 ps.emitting = ps.paused = false;
                 ps.playing = ps.live.Count > 0;   // it plays on until its particles have died
             }
-        }
-
-        public void Pause(bool withChildren = true)
-        {
-            foreach (var ps in Family(withChildren))
-            {
-                ps.CatchUp();
-                if (ps.playing)
-                {
-                    ps.playing = false;
-                    ps.paused = true;
-                }
-            }
-        }
-
-        public void Clear(bool withChildren = true)
-        {
-            foreach (var ps in Family(withChildren))
-                ps.live.Clear();
         }
 
         /// <summary>Advances the system by t seconds and leaves it paused, as Unity does.</summary>
@@ -145,7 +100,6 @@ namespace UnityEngine
                 if (restart)
                 {
                     ps.live.Clear();
-                    ps.playTime = 0f;
                     ps.emitting = true;
                 }
                 ps.Step(t);
@@ -203,9 +157,6 @@ namespace UnityEngine
                 Emit(whole);
                 toEmit -= whole;
             }
-            playTime += dt;
-            if (!looping && playTime >= length)
-                emitting = false;
             if (!emitting && live.Count == 0 && playing)
                 playing = false;
         }
@@ -217,8 +168,7 @@ namespace UnityEngine
                 {
                     position = transform.position,
                     velocity = transform.forward * StartSpeed,
-                    remainingLifetime = StartLifetime,
-                    startLifetime = StartLifetime
+                    remainingLifetime = StartLifetime
                 });
         }
     }

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine's Rect: a 2D rectangle by position and size.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -19,8 +18,5 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
-
-        public override string ToString() =>
-            string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
     }
 }

@@ -4,8 +4,6 @@ namespace UnityEngine
 {
     public class RenderTexture : Texture
     {
-        public int depth;
-
         public static RenderTexture active;
 
         static RenderTexture()
@@ -17,7 +15,6 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
-            this.depth = depth;
         }
 
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0)

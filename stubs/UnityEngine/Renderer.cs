@@ -44,20 +44,6 @@ namespace UnityEngine
             set { mats = value == null ? new Material[0] : (Material[])value.Clone(); owned = null; }
         }
 
-        public Material[] materials
-        {
-            get
-            {
-                var copies = new Material[mats.Length];
-                for (int i = 0; i < mats.Length; i++)
-                    copies[i] = mats[i] == null ? null : new Material(mats[i]);
-                mats = copies;
-                owned = mats.Length > 0 ? mats[0] : null;
-                return (Material[])mats.Clone();
-            }
-            set { sharedMaterials = value; owned = sharedMaterial; }
-        }
-
         // Replaces the array rather than writing into it: an Instantiate copy may share the old one.
         void SetFirst(Material m)
         {

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force }
 
     public class Rigidbody : Component
     {
@@ -25,36 +25,17 @@ namespace UnityEngine
             set { vel = value; if (value != Vector3.zero) sleeping = false; }
         }
 
-        public Vector3 position
-        {
-            get { return transform.position; }
-            set { transform.position = value; }
-        }
-
-        public void MovePosition(Vector3 position)
-        {
-            transform.position = position;
-        }
-
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            velocity += Change(force, mode);
-        }
-
         /// <summary>The torque is in the body's own space; the inertia is taken as the mass.</summary>
         public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
         {
             // Unity's default maxAngularVelocity is 7 radians per second.
-            angularVelocity = Vector3.ClampMagnitude(angularVelocity + Change(transform.rotation * torque, mode), 7f);
+            angularVelocity = Vector3.ClampMagnitude(angularVelocity + Change(transform.rotation * torque), 7f);
             sleeping = false;
         }
 
-        Vector3 Change(Vector3 f, ForceMode mode)
+        Vector3 Change(Vector3 f)
         {
-            if (mode == ForceMode.Force) return f * (Time.fixedDeltaTime / mass);
-            if (mode == ForceMode.Acceleration) return f * Time.fixedDeltaTime;
-            if (mode == ForceMode.Impulse) return f / mass;
-            return f;
+            return f * (Time.fixedDeltaTime / mass);
         }
 
         /// <summary>The body stays still until its velocity is set or a force is added.</summary>

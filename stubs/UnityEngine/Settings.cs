@@ -24,11 +24,6 @@ namespace UnityEngine
         {
             return Array.IndexOf(names, layerName);
         }
-
-        public static string LayerToName(int layer)
-        {
-            return names[layer] ?? string.Empty;
-        }
     }
 
     public static class QualitySettings
@@ -78,11 +73,6 @@ namespace UnityEngine
         public static T FromJson<T>(string json)
         {
             return JsonSerializer.Deserialize<T>(json, options);
-        }
-
-        public static string ToJson(object obj)
-        {
-            return JsonSerializer.Serialize(obj, obj.GetType(), options);
         }
     }
 }

@@ -111,8 +111,8 @@ namespace UnityEngine
 
         public static void SetKey(KeyCode key, bool down)
         {
-            if (down && Input.held.Add(key)) Input.pressed.Add(key);
-            if (!down && Input.held.Remove(key)) Input.released.Add(key);
+            if (down) Input.held.Add(key);
+            else Input.held.Remove(key);
         }
 
         /// <summary>Stand-in only: a touch of that finger; Began and Moved become Stationary after a frame, Ended
@@ -121,11 +121,7 @@ namespace UnityEngine
         {
             int i = Input.touchList.FindIndex(t => t.fingerId == finger);
             var touch = new Touch { fingerId = finger, position = position, phase = phase };
-            if (i >= 0)
-            {
-                touch.deltaPosition = position - Input.touchList[i].position;
-                Input.touchList[i] = touch;
-            }
+            if (i >= 0) Input.touchList[i] = touch;
             else Input.touchList.Add(touch);
         }
 
@@ -367,14 +363,9 @@ namespace UnityEngine
             invokes.Add(new InvokeCall { target = mb, method = method, time = Time.time + delay });
         }
 
-        internal static void RemoveInvokes(MonoBehaviour mb, string method)
+        internal static void RemoveInvokes(MonoBehaviour mb)
         {
-            invokes.RemoveAll(i => i.target == mb && (method == null || i.method == method));
-        }
-
-        internal static bool HasInvoke(MonoBehaviour mb, string method)
-        {
-            return invokes.Any(i => i.target == mb && (method == null || i.method == method));
+            invokes.RemoveAll(i => i.target == mb);
         }
 
         static void RunInvokes()

@@ -32,19 +32,9 @@ namespace UnityEngine
             get { return inFixedStep ? fixedClock : frameTime; }
         }
 
-        public static float fixedTime
-        {
-            get { return fixedClock; }
-        }
-
         public static float unscaledDeltaTime
         {
             get { return unscaledDelta; }
-        }
-
-        public static float unscaledTime
-        {
-            get { return unscaled; }
         }
 
         public static float realtimeSinceStartup

@@ -26,7 +26,7 @@ namespace UnityEngine.Purchasing
             {
                 storeSpecificId = id;
             }
-            products.Add(new ProductDefinition(id, storeSpecificId, type));
+            products.Add(new ProductDefinition(id, storeSpecificId));
             return this;
         }
     }

@@ -5,7 +5,6 @@ namespace UnityEngine.Purchasing
 {
     public enum FakeStoreUIMode
     {
-        Default,
         StandardUser
     }
 

@@ -1,23 +1,6 @@
-// Stand-in for UnityEngine.Events: UnityAction and UnityEvent, a plain list of listeners that Invoke
-// calls in order (Button.onClick is one).
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.Events: scripts import the namespace but call nothing of it, so only UnityAction is
+// here to keep the namespace.
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-
-    public class UnityEvent
-    {
-        readonly List<UnityAction> listeners = new List<UnityAction>();
-
-        public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
-
-        public void Invoke()
-        {
-            foreach (var call in listeners.ToArray())
-                call();
-        }
-    }
 }

@@ -14,7 +14,6 @@ namespace UnityEngine.SceneManagement
     {
         public readonly string name;
         public readonly int buildIndex;
-        public bool isLoaded;
 
         public SceneData(string name, int buildIndex)
         {
@@ -42,40 +41,10 @@ namespace UnityEngine.SceneManagement
             get { return data?.buildIndex ?? -1; }
         }
 
-        public bool isLoaded
-        {
-            get { return data != null && data.isLoaded; }
-        }
-
-        public bool IsValid()
-        {
-            return data != null;
-        }
-
         public GameObject[] GetRootGameObjects()
         {
             SceneData d = data;
             return StandIn.Objects.Where(go => go.sceneData == d && go.transform.parent == null).ToArray();
-        }
-
-        public static bool operator ==(Scene a, Scene b)
-        {
-            return a.data == b.data;
-        }
-
-        public static bool operator !=(Scene a, Scene b)
-        {
-            return a.data != b.data;
-        }
-
-        public override bool Equals(object other)
-        {
-            return other is Scene s && s == this;
-        }
-
-        public override int GetHashCode()
-        {
-            return data?.GetHashCode() ?? 0;
         }
     }
 
@@ -138,11 +107,6 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        public static AsyncOperation UnloadSceneAsync(string sceneName)
-        {
-            return UnloadSceneAsync(new Scene(loaded.FirstOrDefault(s => s.name == sceneName)));
-        }
-
         static int IndexOf(string sceneName)
         {
             return buildList.FindIndex(e => e.Key == sceneName);
@@ -166,7 +130,7 @@ namespace UnityEngine.SceneManagement
         static void Load(int index, LoadSceneMode mode)
         {
             var entry = buildList[index];
-            var scene = new SceneData(entry.Key, index) { isLoaded = true };
+            var scene = new SceneData(entry.Key, index);
             if (mode == LoadSceneMode.Single)
             {
                 foreach (GameObject go in StandIn.Objects)
@@ -200,7 +164,6 @@ namespace UnityEngine.SceneManagement
             {
                 if (go.sceneData == scene && go.transform.parent == null) StandIn.DestroyNow(go);
             }
-            scene.isLoaded = false;
             loaded.Remove(scene);
             if (StandIn.activeScene == scene && loaded.Count > 0) StandIn.activeScene = loaded[0];
             StandIn.Log("scene unloaded " + scene.name);

@@ -1,8 +1,7 @@
-// Stand-in for UnityEngine.UI's Graphic: the colour of a UI element; nothing is drawn.
+// Stand-in for UnityEngine.UI's Graphic: the base of the UI elements; nothing is drawn.
 namespace UnityEngine.UI
 {
     public abstract class Graphic : MonoBehaviour
     {
-        public Color color = Color.white;
     }
 }
