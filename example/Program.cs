@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 /// <summary>
 /// The start: does the host's part of the engine. It registers the build list and the loader prefab, loads build
@@ -55,9 +56,11 @@ public static class Program
             case "load":
                 SceneManager.LoadScene(w[1]);
                 break;
+            case "gui":
+                StandIn.ClickGUI(w[1]);
+                break;
             case "print":
-                GameObject go = StandIn.Find(w[1]);
-                Console.WriteLine(go == null ? w[1] + " not found" : w[1] + " at " + go.transform.position + (go.activeInHierarchy ? " active" : " inactive"));
+                Print(w[1]);
                 break;
             default:
                 Console.WriteLine("unknown command: " + line);
@@ -88,6 +91,25 @@ public static class Program
             else value = Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
         }
         go.SendMessage(method, value);
+    }
+
+    /// <summary>The object's world position and active state, with its label's text and font and its toggle's value.</summary>
+    static void Print(string name)
+    {
+        GameObject go = StandIn.Find(name);
+        if (go == null)
+        {
+            Console.WriteLine(name + " not found");
+            return;
+        }
+        string line = name + " at " + go.transform.position + (go.activeInHierarchy ? " active" : " inactive");
+        UILabel label = go.GetComponent<UILabel>();
+        Text text = go.GetComponent<Text>();
+        if (label != null) line += " text \"" + label.text + "\"" + (label.bitmapFont != null ? " font " + label.bitmapFont.name : "");
+        if (text != null) line += " text \"" + text.text + "\"" + (text.font != null ? " font " + text.font.name : "");
+        UIToggle toggle = go.GetComponent<UIToggle>();
+        if (toggle != null) line += " toggle " + toggle.value;
+        Console.WriteLine(line);
     }
 
     static float Number(string s)

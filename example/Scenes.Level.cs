@@ -3,10 +3,12 @@ using UnityEngine;
 public static partial class Scenes
 {
     /// <summary>
-    /// Build indices 2-15: the project's layer names, the ground, the player at the origin, the camera rig, the
-    /// options and on-screen buttons, then along +x a Slide zone (x 5 to 7), a PushPull zone with its Mechanism
-    /// (x 10.5 to 11.5) and a Climb zone (x 16 to 17, 4 high); a death zone at x -6, photo mode ("PhotoMode") and a
-    /// loading screen; the level's events last.
+    /// Build indices 2-15: the project's layer names, the ground (x -12 to 212), the player at the origin, the
+    /// camera rig, the options and on-screen buttons, then along +x a Slide zone (x 5 to 7), a PushPull zone with its
+    /// Mechanism (x 10.5 to 11.5) and a Climb zone (x 16 to 17, 4 high); a death zone at x -6, photo mode
+    /// ("PhotoMode") and a loading screen; the level's events last, each part on its own stretch of the way: sounds
+    /// (x 18 to 32), the player's modes and the puzzles (32 to 92), notifies (92 to 122), more sounds (122 to 182)
+    /// and the level's objects (182 to 212).
     /// </summary>
     static void Level()
     {
@@ -14,7 +16,7 @@ public static partial class Scenes
         for (int i = 0; i < layers.Length; i++) StandIn.DefineLayer(Layers.PLATFORMS + i, layers[i]);
         StandIn.DefineLayer(Layers.IGNOREALL, "IgnoreAll");
 
-        Box("Ground", Layers.GROUND, null, new Vector3(10f, -0.5f, 0f), new Vector3(44f, 1f, 4f), false);
+        Box("Ground", Layers.GROUND, null, new Vector3(100f, -0.5f, 0f), new Vector3(224f, 1f, 4f), false);
 
         var rig = new GameObject("Camera Rig");
         rig.transform.position = new Vector3(0f, 2f, -10f);
@@ -28,6 +30,7 @@ public static partial class Scenes
         player.AddComponent<PlayerController>();
         player.AddComponent<SoundCharacter>();
         player.AddComponent<AutoPlayerController>();
+        player.AddComponent<KiteState>();
         var body = player.AddComponent<BoxCollider>();
         body.center = new Vector3(0f, 0.5f, 0f);
         body.size = new Vector3(0.6f, 1f, 0.6f);
@@ -61,6 +64,10 @@ public static partial class Scenes
 
         LoadingScreen();
         LevelEvents();
+        LevelModes();
+        LevelNotifies();
+        LevelSounds();
+        LevelObjects();
     }
 
     static BoxCollider Box(string name, int layer, string tag, Vector3 position, Vector3 size, bool trigger)

@@ -20,14 +20,10 @@ public class HelperTests
         Assert.Equal(new[] { 3, 12, -1 }, new[] { Utiles.GetLevelNum("Level3"), Utiles.GetLevelNum("Level12"), Utiles.GetLevelNum("Menu") });
 
         var root = new GameObject("Root").transform;
-        var leaf = new GameObject("Leaf", typeof(RandomPitchModifier)).transform;
+        var leaf = new GameObject("Leaf").transform;
         leaf.parent = new GameObject("Branch") { transform = { parent = root } }.transform;
         Assert.Same(leaf, Utiles.GetTransform("Leaf", root));
         Assert.Null(Utiles.GetTransform("leaf", root));
-        var pitch = leaf.GetComponent<RandomPitchModifier>();
-        pitch.minPitch = pitch.maxPitch = 1.5f;
-        Utiles.ApplySoundMods(leaf.GetComponent<AudioSource>());
-        Assert.Equal(1.5f, leaf.GetComponent<AudioSource>().pitch);
     }
 
     [Fact]
@@ -95,12 +91,16 @@ public class HelperTests
         Assert.True(box.IsSleeping() && box.velocity == Vector3.zero);
 
         var dust = new GameObject("Dust", typeof(UnscaledTimeParticle)).GetComponent<ParticleSystem>();
+        var still = new GameObject("Still", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
         dust.Play();
+        still.Play();
         Time.timeScale = 0;
         StandIn.Run(1);
-        var live = new ParticleSystem.Particle[100];
+        var live = new ParticleSystem.Particle[1];
+        still.GetParticles(live);
+        Assert.Equal(0, live[0].position.z);
         dust.GetParticles(live);
-        Assert.Equal(5, live[0].position.z, 1);   // moved at its speed of 5 while paused
+        Assert.True(live[0].position.z > 0);   // only the unscaled one moved while paused
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -37,8 +38,17 @@ public class LanguageTests
     public void UnsupportedSavedNameFallsBackAndFontsFollowTheLanguage()
     {
         StandIn.Reset();
-        Menu("english");
-        Assert.Equal(ChangeLocale.GetLanguage(Application.systemLanguage), Localization.language);
+        CultureInfo culture = CultureInfo.CurrentUICulture;
+        CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
+        try
+        {
+            Menu("english");
+        }
+        finally
+        {
+            CultureInfo.CurrentUICulture = culture;
+        }
+        Assert.Equal("German", Localization.language);
         Assert.Null(Title().font);
         Program.Execute("click Language OnChangeLanguage Japanese");
         Assert.Equal("Japanese Font", Title().font.name);

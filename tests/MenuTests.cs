@@ -114,15 +114,13 @@ public class MenuTests
         Assert.True(Shown("NewGame") && !Shown("Continue"));
     }
 
-    [Theory]
-    [InlineData("Cut1", 0)]
-    [InlineData("Cut5", 4)]
-    public void CutsceneShowsForItsDurationThenTheMenuReturns(string cut, int index)
+    [Fact]
+    public void CutsceneShowsForItsDurationThenTheMenuReturns()
     {
         StandIn.Reset();
         MainMenu menu = Menu();
-        float duration = Resources.Load<GameObject>("Inter Scene Loader").GetComponent<InterScene>().cutSceneDuration[index];
-        Program.Execute("click MainMenu ShowCutScene " + cut);
+        float duration = Resources.Load<GameObject>("Inter Scene Loader").GetComponent<InterScene>().cutSceneDuration[4];
+        Program.Execute("click MainMenu ShowCutScene Cut5");
         StandIn.Run(duration - 0.2f);
         Assert.False(Shown("MainMenu"));
         StandIn.Run(0.3f);

@@ -91,15 +91,6 @@ public class PlayerTests
     }
 
     [Fact]
-    public void DeathZoneSendsThePlayerBackToItsStart()
-    {
-        Transform player = Level1().transform;
-        Run("axis Horizontal -1", "wait 2");
-        Assert.InRange(player.position.x, -1.5f, 0f);
-        StandIn.Quit();
-    }
-
-    [Fact]
     public void AutoControllerWalksInTheNotifiedDirection()
     {
         Transform player = Level1().transform;

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class SoundTests : IDisposable
+public partial class SoundTests : IDisposable
 {
     readonly TextWriter console = Console.Out;
     readonly StringWriter log = new StringWriter();

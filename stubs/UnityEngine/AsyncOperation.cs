@@ -11,8 +11,6 @@ namespace UnityEngine
         public bool isDone { get; private set; }
         public bool allowSceneActivation = true;
 
-        public event Action<AsyncOperation> completed;
-
         internal AsyncOperation(Action perform)
         {
             this.perform = perform;
@@ -23,7 +21,6 @@ namespace UnityEngine
             perform?.Invoke();
             progress = 1f;
             isDone = true;
-            completed?.Invoke(this);
         }
     }
 }

@@ -27,11 +27,5 @@ namespace UnityEngine
         }
 
         public static void SetGlobalFloat(string name, float value) { globalFloats[name] = value; }
-
-        public static float GetGlobalFloat(string name)
-        {
-            float v;
-            return globalFloats.TryGetValue(name, out v) ? v : 0f;
-        }
     }
 }

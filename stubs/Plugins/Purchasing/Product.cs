@@ -1,6 +1,6 @@
 // Stand-in for Unity IAP's Product and its parts (ProductDefinition, ProductMetadata,
-// ProductCollection, ProductType). With no real store to ask, every product gets the metadata
-// Unity's own fake store gives: "$0.01", 0.01, "USD".
+// ProductCollection, ProductType). No store answers here, so the metadata holds no price: an empty
+// price string, 0 and no currency.
 using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
@@ -48,7 +48,7 @@ namespace UnityEngine.Purchasing
         internal Product(ProductDefinition definition)
         {
             this.definition = definition;
-            metadata = new ProductMetadata("$0.01", 0.01m, "USD");
+            metadata = new ProductMetadata("", 0m, "");
             availableToPurchase = true;
         }
     }

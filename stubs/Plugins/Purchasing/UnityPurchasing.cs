@@ -11,6 +11,11 @@ namespace UnityEngine.Purchasing
     {
         static bool approveNextPurchase;
 
+        static UnityPurchasing()
+        {
+            StandIn.Resetting += () => approveNextPurchase = false;
+        }
+
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
             StandIn.Log("purchasing initialize: " + builder.products.Count + " products");

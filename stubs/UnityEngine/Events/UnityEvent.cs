@@ -1,6 +1,6 @@
-// Stand-in for UnityEngine.Events: scripts import the namespace but call nothing of it, so only UnityAction is
-// here to keep the namespace.
+// Stand-in for UnityEngine.Events: scripts import the namespace but call nothing of it, so it holds one internal
+// type only to keep the namespace.
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
+    internal delegate void UnityAction();
 }
