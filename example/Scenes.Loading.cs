@@ -1,9 +1,10 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The scenes of level selection and loading (InterScene, LevelSelector, Credits and the cutscenes, Intro) and the
-/// "Inter Scene Loader" prefab.
+/// The scenes of level selection and loading (InterScene, LevelSelector, Credits and the cutscenes, Intro), the
+/// purchase test screen (TestIAP) and the "Inter Scene Loader" prefab.
 /// </summary>
 public static partial class Scenes
 {
@@ -74,6 +75,24 @@ public static partial class Scenes
         movie.stopAtFrame = 5;
         movie.loadingScreen = new GameObject("Loading Screen");
         movie.loadingScreen.SetActive(false);
+    }
+
+    /// <summary>TestIAP's scene: the purchase test screen, its three buttons (each clicks the method it is named for)
+    /// and a text for each answer.</summary>
+    static void PurchaseTest()
+    {
+        var iap = new GameObject("TestIAP").AddComponent<TestIAP>();
+        iap.initialize = SelectorPart("Initialize", iap.transform, true).AddComponent<Button>();
+        iap.login = SelectorPart("Login", iap.transform, true).AddComponent<Button>();
+        iap.purchase = SelectorPart("Purchase", iap.transform, true).AddComponent<Button>();
+        Text[] texts = new[] { "On Init", "On Init Error", "On Login", "On Login Error", "On Purchase", "On Purchase Error" }
+            .Select(name => SelectorPart(name, iap.transform, true).AddComponent<Text>()).ToArray();
+        iap.onInit = texts[0];
+        iap.onInitError = texts[1];
+        iap.onLogin = texts[2];
+        iap.onLoginError = texts[3];
+        iap.onPurchase = texts[4];
+        iap.onPurchaseError = texts[5];
     }
 
     static GameObject SelectorPart(string name, Transform parent, bool active)

@@ -13,8 +13,9 @@ public static partial class Scenes
 
         new GameObject("Language", typeof(ChangeLocale));
         var fonts = new GameObject("Fonts").AddComponent<FontManager>();
-        fonts.groups = new FontManager.FontGroup[8];
-        fonts.groups[6] = new FontManager.FontGroup { regular = new Font("Japanese Font") };
+        var latin = new FontManager.FontGroup { regular = new Font("Latin Font") };
+        var japanese = new FontManager.FontGroup { regular = new Font("Japanese Font") };
+        fonts.groups = new[] { latin, latin, latin, latin, latin, latin, japanese, new FontManager.FontGroup { regular = new Font("Cyrillic Font") } };
 
         var go = new GameObject("MainMenu");
         var menu = go.AddComponent<MainMenu>();

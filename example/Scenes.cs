@@ -17,6 +17,7 @@ public static partial class Scenes
         for (int i = 1; i <= 5; i++) StandIn.RegisterScene("Cut" + i, Cutscene);
         StandIn.RegisterScene("Intro", Intro);
         StandIn.RegisterScene("Extras", Extras);
+        StandIn.RegisterScene("TestIAP", PurchaseTest);
         InterSceneLoader();
     }
 

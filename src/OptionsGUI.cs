@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The player options, loaded from PlayerPrefs in Awake with the field values as defaults. Listeners
-/// get OnOptionsLoaded at once if the options are loaded, else when they load.
+/// get OnOptionsLoaded at once if the options are loaded, else when they load, and OnOptionsChanged
+/// when the options screen changes one; a change is saved under the key it is loaded from.
 /// </summary>
 public class OptionsGUI : MonoBehaviour
 {
@@ -31,23 +32,74 @@ public class OptionsGUI : MonoBehaviour
 		padSensitivity = PlayerPrefs.GetFloat("PadSensitivity", padSensitivity);
 
 		loaded = this;
-		foreach (IOptions listener in listeners)
+		foreach (IOptions listener in Listeners())
 		{
 			listener.OnOptionsLoaded(this);
 		}
-		listeners.Clear();
 	}
 
 	public static void AddOnOptionsListener(IOptions listener)
 	{
+		listeners.Add(listener);
 		if (loaded)
 		{
 			listener.OnOptionsLoaded(loaded);
 		}
-		else
+	}
+
+	// The options screen's toggles and slider.
+	public void SetHighlightObjects(bool value)
+	{
+		highlightObjects = value;
+		Save("HighlightObjects", value);
+	}
+
+	public void SetJoystickOrKeyboard(bool value)
+	{
+		joystickOrKeyboard = value;
+		Save("JoystickOrKeyboard", value);
+	}
+
+	public void SetFixedPad(bool value)
+	{
+		fixedPad = value;
+		Save("FixedPad", value);
+	}
+
+	public void SetFollowFinger(bool value)
+	{
+		followFinger = value;
+		Save("FollowFinger", value);
+	}
+
+	public void SetPadSensitivity(float value)
+	{
+		padSensitivity = value;
+		PlayerPrefs.SetFloat("PadSensitivity", value);
+		Changed();
+	}
+
+	private void Save(string key, bool value)
+	{
+		PlayerPrefs.SetInt(key, value ? 1 : 0);
+		Changed();
+	}
+
+	private void Changed()
+	{
+		foreach (IOptions listener in Listeners())
 		{
-			listeners.Add(listener);
+			listener.OnOptionsChanged(this);
 		}
+	}
+
+	/// <summary>
+	/// The listeners still alive: those of an unloaded scene are dropped.
+	/// </summary>
+	private static List<IOptions> Listeners()
+	{
+		listeners.RemoveAll(l => l as MonoBehaviour == null);
+		return listeners;
 	}
 
 	/// <summary>

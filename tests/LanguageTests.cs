@@ -49,10 +49,12 @@ public class LanguageTests
             CultureInfo.CurrentUICulture = culture;
         }
         Assert.Equal("German", Localization.language);
-        Assert.Null(Title().font);
+        Assert.Equal("Latin Font", Title().font.name);
         Program.Execute("click Language OnChangeLanguage Japanese");
         Assert.Equal("Japanese Font", Title().font.name);
         Assert.Equal("プレイ", Title().text);
+        Program.Execute("click Language OnChangeLanguage French");
+        Assert.Equal("Latin Font", Title().font.name);
     }
 
     [Fact]

@@ -120,22 +120,17 @@ public class LoadingTests
     public void TestIapInitializesIsRefusedLoginAndBuysNothing()
     {
         StandIn.Reset();
-        TestIAP iap = null;
-        StandIn.Build(() =>
-        {
-            iap = new GameObject("IAP").AddComponent<TestIAP>();
-            iap.onInit = iap.gameObject.AddComponent<Text>();
-            iap.onLogin = new GameObject("Login").AddComponent<Text>();
-            iap.onLoginError = new GameObject("LoginError").AddComponent<Text>();
-            iap.onPurchase = new GameObject("Purchase").AddComponent<Text>();
-        });
-        iap.InitializePurchasing();
-        Assert.Equal("Initialized OK", iap.onInit.text);
-        iap.Login();
-        Assert.Equal("Logging In...", iap.onLogin.text);
-        Assert.StartsWith("Log in failed: ", iap.onLoginError.text);
-        iap.BuyCompleteGame();
-        Assert.Equal("", iap.onPurchase.text);
+        Scenes.Register();
+        SceneManager.LoadScene("TestIAP");
+        StandIn.Frame();
+        string Text(string name) => StandIn.Find(name).GetComponent<Text>().text;
+        Program.Execute("click TestIAP InitializePurchasing");
+        Assert.Equal("Initialized OK", Text("On Init"));
+        Program.Execute("click TestIAP Login");
+        Assert.Equal("Logging In...", Text("On Login"));
+        Assert.StartsWith("Log in failed: ", Text("On Login Error"));
+        Program.Execute("click TestIAP BuyCompleteGame");
+        Assert.Equal("", Text("On Purchase"));
         Assert.Equal(0, ZPlayerPrefs.GetInt(TestIAP.key, 0));
     }
 }
