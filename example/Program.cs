@@ -93,7 +93,10 @@ public static class Program
         go.SendMessage(method, value);
     }
 
-    /// <summary>The object's world position and active state, with its label's text and font and its toggle's value.</summary>
+    /// <summary>
+    /// The object's world position and active state, with its layer (when not 0), camera near plane, animator speed,
+    /// label's text and font and toggle's value where it has them.
+    /// </summary>
     static void Print(string name)
     {
         GameObject go = StandIn.Find(name);
@@ -107,6 +110,11 @@ public static class Program
         Text text = go.GetComponent<Text>();
         if (label != null) line += " text \"" + label.text + "\"" + (label.bitmapFont != null ? " font " + label.bitmapFont.name : "");
         if (text != null) line += " text \"" + text.text + "\"" + (text.font != null ? " font " + text.font.name : "");
+        if (go.layer != 0) line += " layer " + go.layer;
+        Camera cam = go.GetComponent<Camera>();
+        if (cam != null) line += " near " + cam.nearClipPlane;
+        Animator anim = go.GetComponent<Animator>();
+        if (anim != null) line += " speed " + anim.speed;
         UIToggle toggle = go.GetComponent<UIToggle>();
         if (toggle != null) line += " toggle " + toggle.value;
         Console.WriteLine(line);

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static PlayerTests;
 
 public class EventTests
 {
@@ -10,133 +11,91 @@ public class EventTests
         public void ReInit() => act();
     }
 
-    static GameObject Player()
-    {
-        var p = new GameObject("Player", typeof(PlayerDot), typeof(BoxCollider));
-        p.GetComponent<Rigidbody>().useGravity = false;
-        var death = Add<BoxCollider>("Death");
-        death.isTrigger = true;
-        death.gameObject.layer = Layers.DEATH;
-        death.transform.position = Vector3.right * 5;
-        return p;
-    }
+    static GameObject Find(string name) => StandIn.Find(name);
 
+    /// <summary>Into the death zone: the player is back at its start.</summary>
     static void Die(GameObject p)
     {
-        p.transform.position = Vector3.right * 5;
+        p.transform.position = Vector3.left * 6;
         StandIn.Run(0.05f);
-        Assert.Equal(Vector3.zero, p.transform.position);
+        Assert.Equal(0f, p.transform.position.x, 1);
     }
 
-    static T Add<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
-
     [Fact]
-    public void NotifyActivatesTargetsAfterTheirDelays()
+    public void ActivatorsReachTheirTargetsAfterTheirDelays()
     {
-        StandIn.Reset();
-        EnableOnActivate now = null, later = null;
-        NotifyIActivable n = null;
-        StandIn.Build(() =>
-        {
-            now = Add<EnableOnActivate>("Targets");
-            later = Add<EnableOnActivate>("Later");
-            now.gos = new[] { new GameObject("A") };
-            later.gos = new[] { new GameObject("B") };
-            foreach (var e in new[] { now, later }) e.gos[0].SetActive(false);
-            now.enable = later.enable = true;
-            now.gameObject.AddComponent<ActivateAfterTime>().activables = new[] { later };
-            n = Add<NotifyIActivable>("Notify");
-            n.delay = 0.5f;
-            n.activables = new[] { now.gameObject };
-            n.iActivables = new MonoBehaviour[0];
-        });
-        ((INotify)n).OnEnd();
-        StandIn.Run(0.45f);
-        Assert.False(now.gos[0].activeSelf);
-        StandIn.Run(0.1f);
-        Assert.True(now.gos[0].activeSelf);
-        Assert.False(later.gos[0].activeSelf);
-        StandIn.Run(1f);
-        Assert.True(later.gos[0].activeSelf);
+        Level1();
+        var wheel = Find("NotifyAnimatorSpeed").GetComponent<Animator>();
+        Run("click NotifyIActivable OnEnd", "wait 0.4");
+        Assert.False(Find("Lamp").activeSelf);
+        Run("wait 0.2");
+        Assert.True(Find("Lamp").activeSelf);
+        Assert.Equal(1f, wheel.speed);
+        Run("wait 1");
+        Assert.Equal(0.1f, wheel.speed);
+        Run("click NotifyIActivableRestart OnEnd");
+        Assert.Equal(1f, wheel.speed);
     }
 
     [Fact]
     public void DeathPutsBackByPriorityUntilTakenOffTheList()
     {
-        StandIn.Reset();
-        GameObject p = null, obj = null;
-        GameObjectNotify g = null;
-        CopyPosition c = null;
-        NotifyIRespawn taker = null;
-        StandIn.Build(() =>
-        {
-            p = Player();
-            obj = new GameObject("Obj");
-            obj.SetActive(false);
-            g = Add<GameObjectNotify>("G");
-            g.objects = new[] { obj };
-            c = Add<CopyPosition>("C");
-            c.target = new GameObject("Target").transform;
-            c.target.position = Vector3.up;
-            c.constrains = Vector3.one;
-            g.respawnable = c.respawn = true;
-            c.lateUpdate = false;
-            taker = Add<NotifyIRespawn>("Taker");
-            taker.respawnableObjects = new[] { g.gameObject, c.gameObject };
-        });
-        // At priority 1 the objects are back, the copy not yet moved.
+        var p = Level1();
+        GameObject gate = Find("Gate"), platform = Find("Moving Platform"), boy = Find("Boy");
+        // At priority 5 the gate is back, the platform (priority 10) not yet.
         bool seen = false;
-        var spy = Add<Spy>("Spy");
-        spy.act = () => seen = !obj.activeSelf && c.transform.position == Vector3.zero;
-        Respawn.AddToRespawnList(spy, 1);
-        ((INotify)g).OnEnd();
-        Assert.True(obj.activeSelf);
+        var spy = new GameObject("Spy").AddComponent<Spy>();
+        spy.act = () => seen = !gate.activeSelf && platform.activeSelf;
+        Respawn.AddToRespawnList(spy, 5);
+        Assert.False(platform.activeSelf);
+        Run("click GameObjectNotify OnEnd", "click NotifyPlatform OnEnd", "click LayerSwitchNotify OnEnd");
+        Assert.True(gate.activeSelf && platform.activeSelf);
+        Assert.Equal(Layers.IgnorePlayer, boy.layer);
+        Assert.Equal(Layers.IgnorePlayer, Find("Ledge").layer);
         Die(p);
-        Assert.True(seen && !obj.activeSelf);
-        Assert.Equal(Vector3.up, c.transform.position);
+        Assert.True(seen);
+        Assert.False(gate.activeSelf || platform.activeSelf);
+        Assert.Equal(0, boy.layer);
 
-        ((INotify)taker).OnEnd();
-        StandIn.Frame();
-        ((INotify)g).OnEnd();
-        c.transform.position = Vector3.zero;
+        Run("click NotifyIRespawn OnEnd", "click GameObjectNotify OnEnd");
         Die(p);
-        Assert.True(obj.activeSelf);
-        Assert.Equal(Vector3.zero, c.transform.position);
+        Assert.True(gate.activeSelf);
     }
 
     [Fact]
-    public void PlatformsAndLayersSwitchAndComeBackOnDeath()
+    public void ZonesSwitchAsThePlayerWalksThrough()
     {
-        StandIn.Reset();
-        StandIn.DefineLayer(Layers.IgnorePlayer, "IgnorePlayer");
-        GameObject p = null, model = null, obj = null;
-        NotifyPlatform np = null;
-        LayerSwitchNotify ls = null;
-        StandIn.Build(() =>
-        {
-            p = Player();
-            model = new GameObject("Model");
-            Add<ModelSelectorSystem>("Models").models = new[] { model.transform };
-            np = Add<NotifyPlatform>("NP");
-            np.platforms = new[] { Add<Platform>("Platform") };
-            np.activate = np.activateOnAwake = np.respawnable = true;
-            obj = new GameObject("Obj");
-            ls = Add<LayerSwitchNotify>("LS");
-            ls.nextLayer = "IgnorePlayer";
-            ls.objects = new[] { obj };
-            ls.playerModel = ls.respawnable = true;
-        });
-        var platform = np.platforms[0].gameObject;
-        Assert.False(platform.activeSelf);
-        ((INotify)np).OnEnd();
-        ((INotify)ls).OnEnd();
-        StandIn.Frame();
-        Assert.True(platform.activeSelf);
-        Assert.Equal(Layers.IgnorePlayer, obj.layer);
-        Assert.Equal(Layers.IgnorePlayer, model.layer);
-        Die(p);
-        Assert.False(platform.activeSelf);
-        Assert.Equal(0, obj.layer);
-        Assert.Equal(0, model.layer);
+        var p = Level1();
+        int part = LevelController.CURRENT_PART;
+        p.transform.position = Vector3.right * 93;
+        Run("axis Horizontal 1", "wait 1");
+        Assert.False(Find("LevelPart 1").activeSelf);
+        Assert.True(Find("LevelPart 2").activeSelf);
+        Run("wait 3");
+        Assert.False(Find("LevelPart 2").activeSelf);
+        Assert.Equal(part + 2, LevelController.CURRENT_PART);
+        Assert.Equal(Layers.IgnorePlayer, Find("Overlay").layer);
+        Run("wait 2");
+        Assert.Equal(0, Find("Overlay").layer);
+    }
+
+    [Fact]
+    public void ClickedNotifiesChangeTheirTargets()
+    {
+        var p = Level1();
+        var cam = Find("Main Camera");
+        Run("click NotifyRagdoll OnEnd", "click NotifyCameraNearPlane OnEnd", "click NotifyComponent OnEnd",
+            "click NotifyCameraShake OnEnd", "click NotifyIAutoPlayerController OnEnd", "wait 0.5");
+        Assert.False(Find("Ragdoll").activeSelf);
+        Assert.True(Find("Animated Model").activeSelf);
+        Assert.Equal(0.05f, cam.GetComponent<Camera>().nearClipPlane);
+        Assert.NotEqual(new Vector3(0f, 2f, -10f), cam.transform.position);
+        Assert.True(Find("Crate").transform.position.y < 3f);
+        Assert.True(p.transform.position.x > 1f);
+        Run("click \"NotifyIAutoPlayerController Stop\" OnEnd", "wait 1");
+        float x = p.transform.position.x;
+        Run("wait 1");
+        Assert.Equal(x, p.transform.position.x, 2);
+        Assert.Equal(new Vector3(0f, 2f, -10f), cam.transform.position);
     }
 }

@@ -4,7 +4,7 @@ using Xunit;
 
 public class PlayerTests
 {
-    static GameObject Level1(int keyboard = 1)
+    internal static GameObject Level1(int keyboard = 1)
     {
         StandIn.Reset();
         PlayerPrefs.SetInt("JoystickOrKeyboard", keyboard);
@@ -15,7 +15,7 @@ public class PlayerTests
         return StandIn.Find("Player");
     }
 
-    static void Run(params string[] commands)
+    internal static void Run(params string[] commands)
     {
         foreach (string c in commands) Program.Execute(c);
     }
