@@ -104,4 +104,66 @@ public class PlayerTests
         StandIn.Quit();
         Assert.False(PlayerController.autoForward);
     }
+
+    /// <summary>Level1 with the player put at x, y.</summary>
+    static Transform At(float x, float y)
+    {
+        Transform player = Level1().transform;
+        player.position = new Vector3(x, y, 0f);
+        return player;
+    }
+
+    static bool In<T>(Transform player) where T : Behaviour => player.GetComponent<T>().enabled;
+
+    [Fact]
+    public void DroppingIntoTheFallZoneBarsJumpsAndTheKiteZoneGlidesDownSlowly()
+    {
+        Transform player = At(37f, 1f);
+        Run("axis Horizontal 1", "wait 0.95");
+        Assert.True(In<Fall>(player));
+        Run("axis Jump 1", "wait 0.3");
+        Assert.Equal(0f, player.position.y, 3);
+        Run("axis Jump 0", "wait 0.6");
+        Assert.True(In<PlayerDot>(player));
+        Run("axis Jump 1", "wait 1.5");
+        Assert.True(In<KiteState>(player));
+        Assert.True(player.position.y > 0.3f);
+        Run("wait 1.5");
+        Assert.True(In<PlayerDot>(player));
+        StandIn.Quit();
+    }
+
+    [Fact]
+    public void FindZoneStopsThePlayerLookingAtTheLookAtTargetUntilItDropsOut()
+    {
+        Transform player = At(53.3f, 0f);
+        Run("axis Horizontal 1", "axis Jump 1", "wait 0.6");
+        Assert.True(In<Find>(player));
+        Assert.Same(StandIn.Find("LookAtPosition").transform, PlayerDot.instance.lookTarget);
+        float x = player.position.x;
+        Run("wait 0.3");
+        Assert.Equal(x, player.position.x, 3);
+        Assert.True(player.forward.z > 0.5f);
+        Run("wait 1");
+        Assert.True(In<PlayerDot>(player) && player.position.x > x + 1f);
+        Run("wait 2");
+        Assert.Null(PlayerDot.instance.lookTarget);
+        StandIn.Quit();
+    }
+
+    [Fact]
+    public void TouchZoneShowsTheGrabAndTheTouchHoldsThePlayer()
+    {
+        Transform player = At(61.5f, 0f);
+        GameObject grab = StandIn.Find("Grab");
+        Run("axis Horizontal 1", "wait 0.5");
+        Assert.True(grab.activeSelf);
+        Run("click Player OnTouchEnter", "wait 0.5");
+        Assert.True(In<TouchState>(player));
+        float x = player.position.x;
+        Run("click Player OnTouchExit", "wait 1");
+        Assert.True(In<PlayerDot>(player) && player.position.x > x + 2f);
+        Assert.False(grab.activeSelf);
+        StandIn.Quit();
+    }
 }
