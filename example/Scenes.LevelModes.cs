@@ -42,7 +42,6 @@ public static partial class Scenes
         floating.nextSystem.triggersArea = floating.nextSystem.triggersGround = new IdentifyTrigger[0];
 
         var activator = new GameObject("Puzzle Activator").AddComponent<NotifyIActivable>();
-        activator.transform.position = new Vector3(72f, 20f, 0f);
         activator.activables = new GameObject[0];
         activator.iActivables = new MonoBehaviour[] { flipping, floating };
     }
@@ -64,7 +63,7 @@ public static partial class Scenes
 
     /// <summary>
     /// n tiles of a puzzle under system along x from x0, 2 apart: a tall area trigger over a thin ground trigger that
-    /// holds the tile's renderer.
+    /// holds the tile's renderer. The gaps are wider than the player, so it leaves one area before it enters the next.
     /// </summary>
     static Renderer[] Tiles(Component system, string name, float x0, int n, out IdentifyTrigger[] areas, out IdentifyTrigger[] grounds)
     {
