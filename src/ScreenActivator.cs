@@ -17,6 +17,11 @@ public class ScreenActivator : MonoBehaviour
 		instances.Add(this);
     }
 
+    void OnDestroy()
+    {
+		instances.Remove(this);
+    }
+
 	IEnumerator lastRoutine;
     IEnumerator Activate(ScreenActivator sa)
     {

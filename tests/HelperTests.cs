@@ -1,5 +1,9 @@
+using System;
 using System.Collections;
+using System.IO;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class HelperTests
@@ -26,35 +30,108 @@ public class HelperTests
         Assert.Null(Utiles.GetTransform("leaf", root));
     }
 
+    /// <summary>Level1 of the start, the player standing at x.</summary>
+    static Transform Level1(float x)
+    {
+        StandIn.Reset();
+        // Reset sends no OnDestroy: the debug screens of earlier tests' levels would still be listed.
+        ((IList)typeof(ScreenActivator).GetField("instances", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        PlayerController.autoForward = false;
+        Scenes.Register();
+        SceneManager.LoadScene("Level1");
+        StandIn.Frame();
+        var player = StandIn.Find("Player").transform;
+        player.position = new Vector3(x, 0, 0);
+        return player;
+    }
+
+    static T Find<T>(string name) => StandIn.Find(name).GetComponent<T>();
+
     [Fact]
     public void OutlineShowsNearFromItsSidesAndFadesFarAway()
     {
-        StandIn.Reset();
-        var player = new GameObject("Player", typeof(PlayerDot)).transform;
-        player.GetComponent<Rigidbody>().isKinematic = true;
-        var cam = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
-        cam.transform.parent = new GameObject("Camera Rig").transform;
-        var mat = new Material(Shader.Find("Standard"));
-        var outline = new GameObject("Lever", typeof(MeshFilter), typeof(MeshRenderer)).AddComponent<Outline>();
-        outline.GetComponent<MeshRenderer>().sharedMaterial = mat;
-        outline.outliner = new GameObject("Lever Outline", typeof(MeshRenderer));
-        outline.outliner.GetComponent<MeshRenderer>().sharedMaterial = mat;
-        outline.outliner.SetActive(false);
-        outline.outlineRight = false;
+        var player = Level1(0);
+        var outline = Find<Outline>("Outline");
         void At(float x, float seconds, bool shown)
         {
             player.position = new Vector3(x, 0, 0);
             StandIn.Run(seconds);
             Assert.Equal(shown, outline.outliner.activeSelf);
         }
-        At(-11, 0.1f, false);   // beyond fadeInDistance 10
-        At(-9, 0.1f, true);
-        At(-11.5f, 1.5f, true); // held until past fadeOutMaxDistance 12
-        At(-13, 1.5f, false);   // then faded out over a second
-        At(9, 0.1f, false);     // its right side is off
-        At(-5, 0.1f, true);
+        At(189, 0.1f, false);   // beyond fadeInDistance 10 of its x 200
+        At(191, 0.1f, true);
+        At(188.5f, 1.5f, true); // held until past fadeOutMaxDistance 12
+        At(187, 1.5f, false);   // then faded out over a second
+        At(209, 0.1f, false);   // its right side is off
+        At(195, 0.1f, true);
         outline.OnActivatorEnter();
-        At(-5, 1.5f, false);
+        At(195, 1.5f, false);
+    }
+
+    [Fact]
+    public void LevelObjectsFollowTurnGrowAndShow()
+    {
+        var player = Level1(150);
+        var light = Find<LoadingScreenListenerBehaviour>("LoadingScreenListenerBehaviour");
+        Assert.Same(light.off, light.GetComponent<Renderer>().sharedMaterial);
+        Assert.True(Find<AudioSource>("Back To Your Home").isPlaying);   // the treasure panel shows its back button
+        StandIn.Run(1.5f);
+        Assert.Same(light.on, light.GetComponent<Renderer>().sharedMaterial);   // once the level has loaded
+        Assert.Equal(new Vector3(player.position.x, 20, 0), StandIn.Find("CopyPosition").transform.position);
+        Transform spin = StandIn.Find("AddTorque").transform, look = StandIn.Find("LookCameraDirection").transform;
+        Assert.True(spin.forward.z < 0.9f);
+        Assert.Equal(spin.rotation, StandIn.Find("CopyRotationQuaternion").transform.rotation);
+        Assert.True((StandIn.Find("LerpToSize").transform.localScale - Vector3.one * 2).magnitude < 0.01f);
+        Assert.Equal(Camera.main.transform.parent.forward, look.forward);
+        Assert.Equal(2, StandIn.Find("SetStencil").GetComponent<Renderer>().sharedMaterial.GetFloat("_Stencil"));
+        Assert.Equal(StandIn.Find("ReplaceObject").transform.position, StandIn.Find("Rock(Clone)").transform.position);
+        var distance = Find<DistanceBetween>("DistanceBetween");
+        distance.gameObject.SendMessage("MeasureDistance");
+        Assert.Equal(Vector3.Distance(distance.transform.position, player.position), distance.distance);
+
+        var flash = Find<FlashController>("FlashController");
+        flash.OnEnd();
+        StandIn.Frame();
+        Assert.True(flash.anim.GetCurrentAnimatorStateInfo(0).IsName("Start") && flash.anim.speed == 0.5f);
+        StandIn.Find("ManualOcclusion").SendMessage("OnBecameInvisible");
+        Assert.False(StandIn.Find("ManualOcclusion").activeSelf);
+
+        var particles = Find<ParticlePlayer>("ParticlePlayer");
+        particles.Play();
+        StandIn.Run(1);
+        var live = new ParticleSystem.Particle[1];
+        particles.particles[0].GetParticles(live);
+        Assert.True((live[0].position - StandIn.Find("ParticleAtractor").transform.position).magnitude < 0.5f);
+        particles.particles[1].GetParticles(live);
+        Vector3 before = live[0].position;
+        Time.timeScale = 0;
+        StandIn.Run(1);
+        particles.particles[1].GetParticles(live);
+        Assert.True(live[0].position.z > before.z);   // the unscaled one moves on while paused
+    }
+
+    [Fact]
+    public void DebugToolsSendTheActivatorIntoTheGustSetTheQualityAndPrintTheTilt()
+    {
+        Level1(0);
+        Program.Execute("load Level1");   // the first load's screen, destroyed, takes no button
+        var gust = Find<AudioSource>("GustController");
+        var activator = StandIn.Find("Debug Activator").transform;
+        Assert.Equal(0, QualitySettings.GetQualityLevel());   // Awake starts at the lowest
+        Program.Execute("gui Good");
+        Assert.Equal(3, QualitySettings.GetQualityLevel());
+        Program.Execute("gui ScreenActivator");
+        Assert.Equal(gust.transform.position, activator.position);
+        StandIn.Run(0.1f);
+        Assert.True(gust.isPlaying);
+        Assert.Equal(new Vector3(183, 20, 0), activator.position);
+
+        TextWriter console = Console.Out, log = new StringWriter();
+        Console.SetOut(log);
+        Program.Execute("click \"Accel Switch\" OnActivatorEnter");
+        Program.Execute("tilt 0.5 0 -1");
+        Console.SetOut(console);
+        Assert.Contains("0.5; 0; -1", log.ToString());   // Accel, switched on, prints the tilt
     }
 
     [Fact]
@@ -62,10 +139,6 @@ public class HelperTests
     {
         StandIn.Reset();
         int part = LevelController.CURRENT_PART;
-        var follower = new GameObject("Follower").AddComponent<CopyPosition>();
-        follower.target = new GameObject("Target").transform;
-        follower.target.position = new Vector3(4, 2, 0);
-        follower.constrains = Vector3.right;
         var overlaid = new GameObject("Overlaid");
         var zone = new GameObject("Zone", typeof(BoxCollider), typeof(LevelPart)).AddComponent<LayerSwitcher>();
         zone.GetComponent<BoxCollider>().isTrigger = true;
@@ -87,43 +160,8 @@ public class HelperTests
             Assert.Equal(0, overlaid.layer);
         }
         Assert.Equal(part + 1, LevelController.CURRENT_PART);   // counted once
-        Assert.Equal(new Vector3(4, 0, 0), follower.transform.position);
         Assert.True(box.IsSleeping() && box.velocity == Vector3.zero);
 
-        var dust = new GameObject("Dust", typeof(UnscaledTimeParticle)).GetComponent<ParticleSystem>();
-        var still = new GameObject("Still", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-        dust.Play();
-        still.Play();
-        Time.timeScale = 0;
-        StandIn.Run(1);
-        var live = new ParticleSystem.Particle[1];
-        still.GetParticles(live);
-        Assert.Equal(0, live[0].position.z);
-        dust.GetParticles(live);
-        Assert.True(live[0].position.z > 0);   // only the unscaled one moved while paused
-    }
-
-    [Fact]
-    public void DebugScreensMoveTheActivatorAndSetTheQuality()
-    {
-        StandIn.Reset();
-        new GameObject("Quality", typeof(TestQuality));
-        var activator = new GameObject("Activator", typeof(BoxCollider)).GetComponent<BoxCollider>();
-        var main = new GameObject("Screen A").AddComponent<ScreenActivator>();
-        main.main = true;
-        main.activator = activator;
-        var screen = new GameObject("Screen B").AddComponent<ScreenActivator>();
-        screen.activator = activator;
-        screen.transform.position = new Vector3(20, 0, 0);
-        Assert.Equal(0, QualitySettings.GetQualityLevel());   // Awake starts at the lowest
-        StandIn.ClickGUI("Good");
-        StandIn.Frame();
-        Assert.Equal(3, QualitySettings.GetQualityLevel());
-        StandIn.ClickGUI("Screen B");
-        StandIn.Frame();
-        Assert.Equal(screen.transform.position, activator.transform.position);
-        StandIn.Frame();
-        Assert.Equal(Vector3.zero, activator.transform.position);
     }
 
     [Fact]
