@@ -125,3 +125,63 @@ public partial class SoundTests : IDisposable
         Assert.Equal(1, Plays("grab"));
     }
 }
+
+public partial class SoundTests
+{
+    [Fact]
+    public void WalkingX122To142PlaysBranchWoodAndFallAndTurnsTheConveyorOff()
+    {
+        var player = Level1();
+        var conveyor = Source("Conveyor");
+        Run("click Conveyor OnEnd");
+        Assert.True(conveyor.isPlaying);
+        player.transform.position = new Vector3(122f, 0f, 0f);
+        Run("axis Horizontal 1", "wait 7");
+        foreach (string clip in new[] { "branch", "wood", "fall" }) Assert.Equal(1, Plays(clip));
+        Assert.False(conveyor.gameObject.activeSelf || conveyor.isPlaying);
+    }
+
+    [Fact]
+    public void ClickedSoundScriptsPlayTheirClips()
+    {
+        Level1();
+        string[] clicks =
+        {
+            "BridgeSoundController PlaySound bridge", "CollapseRuinSound OnActivatorEnter ruin",
+            "CollapsinPlatformSound PlaySound collapse", "CollisionSound PlaySound collision",
+            "CombinedMechanismSound PlayMechanismSound combined", "DoorSound PlayOpenSound door-open",
+            "DoorSound PlayHitSound door-hit", "GUISoundsController PlayTreasureFoundSound treasure",
+            "GUISoundsController PlayAllTreasureFoundSound all-treasures", "GUISoundsController PlayPrizeSound prize",
+            "LiftSoundController PlaySoundEnter lift", "LightingSound PlaySound lightning",
+            "LoopAnimationSound OnActivatorEnter loop", "MayanCalendarSound PlayOpenDoor calendar-open",
+            "MayanCalendarSound PlayCloseDoor calendar-close", "SAvePointSoundController PlayInteractClip interact",
+            "SAvePointSoundController PlaySaveClip save", "SoundEvent PlayClip event",
+            "Player PlayLandingClip landing", "Player PlayStartJumpClip jump-start", "Player PlayEndJumpClip jump-end",
+            "Conveyor OnEnd conveyor", "Connector OnActivatorEnter connected", "Rockfall OnActivatorEnter flight",
+            "Magnet SetState 1 ascending"
+        };
+        foreach (string c in clicks) Run("click " + c.Substring(0, c.LastIndexOf(' ')));
+        Run("wait 0.6");
+        foreach (string c in clicks) Assert.Equal(1, Plays(c.Substring(c.LastIndexOf(' ') + 1)));
+        Assert.Equal(1, Plays("impact"));
+        Assert.Equal(1, Plays("cave-boulder"));
+        Assert.Equal(0.8f, Source("LightingSound").volume);
+        Run("click Magnet SetState 2", "click Magnet SetState 0", "click Connector OnActivatorRestart", "wait 0.5");
+        Assert.Equal(2, Plays("ascending"));
+        Assert.Equal(2, Plays("descending"));
+        Assert.Equal(1, Plays("disconnected"));
+    }
+
+    [Fact]
+    public void PushPullMechanismSoundsItsGrabPushTimerReturnAndStop()
+    {
+        Level1();
+        Run("axis Horizontal 1", "wait 3.5", "axis Pull 1", "wait 1.5", "axis Pull 0", "axis Horizontal 0", "wait 1");
+        Assert.Equal(1, Plays("grabbed"));
+        Assert.True(Plays("out") > 0);
+        Assert.Equal(1, Plays("timer"));
+        Run("wait 5");
+        Assert.Equal(1, Plays("return"));
+        Assert.Equal(1, Plays("stopped"));
+    }
+}

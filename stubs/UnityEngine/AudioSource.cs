@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine's AudioSource: in Unity it plays clips through the audio mixer. Here nothing is heard:
 // a play lasts the clip's length (divided by pitch) in scaled game time, or until Stop when the clip loops, and
-// isPlaying tells whether a play or a one-shot still lasts. Each play and stop is logged.
+// isPlaying tells whether a play or a one-shot still lasts; volume stays within 0 and 1. Each play and stop is
+// logged.
 using System;
 
 namespace UnityEngine
@@ -10,7 +11,8 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public bool playOnAwake = true;
-        public float volume = 1f;
+        public float volume { get { return vol; } set { vol = Mathf.Clamp01(value); } }
+        float vol = 1f;
         public float pitch = 1f;
 
         [NonSerialized] AudioClip playing, last;
