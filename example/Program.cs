@@ -51,7 +51,7 @@ public static class Program
                 StandIn.SetAcceleration(new Vector3(Number(w[1]), Number(w[2]), Number(w[3])));
                 break;
             case "click":
-                Click(w[1], w[2], w.Length > 3 ? w[3] : null);
+                Click(w[1], w[2], w.Skip(3).ToArray());
                 break;
             case "load":
                 SceneManager.LoadScene(w[1]);
@@ -70,8 +70,11 @@ public static class Program
         return true;
     }
 
-    /// <summary>A UI click: the method gets its argument as the button would hand it, then SendMessage calls it.</summary>
-    static void Click(string objectName, string method, string arg)
+    /// <summary>
+    /// A UI click: the method gets its argument as the button would hand it, then SendMessage calls it. With more
+    /// arguments, as the object's own scripts would call it, the script that has the method is called with them.
+    /// </summary>
+    static void Click(string objectName, string method, string[] args)
     {
         GameObject go = StandIn.Find(objectName);
         if (go == null)
@@ -79,18 +82,19 @@ public static class Program
             Console.WriteLine(objectName + " not found");
             return;
         }
-        object value = arg;
-        MethodInfo m = go.GetComponents<MonoBehaviour>()
-            .Select(c => c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-            .FirstOrDefault(x => x != null && x.GetParameters().Length == 1);
-        if (m != null && arg != null)
-        {
-            Type type = m.GetParameters()[0].ParameterType;
-            if (type.IsEnum) value = Enum.Parse(type, arg);
-            else if (typeof(Component).IsAssignableFrom(type)) value = StandIn.Find(arg)?.GetComponent(type);
-            else value = Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
-        }
-        go.SendMessage(method, value);
+        var found = go.GetComponents<MonoBehaviour>()
+            .Select(c => new { c, m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) })
+            .FirstOrDefault(x => x.m != null && x.m.GetParameters().Length == Math.Max(args.Length, 1));
+        object[] values = found == null ? args : found.m.GetParameters().Zip(args, (p, arg) => Value(p.ParameterType, arg)).ToArray();
+        if (found != null && values.Length > 1) found.m.Invoke(found.c, values);
+        else go.SendMessage(method, values.FirstOrDefault());
+    }
+
+    static object Value(Type type, string arg)
+    {
+        if (type.IsEnum) return Enum.Parse(type, arg);
+        if (typeof(Component).IsAssignableFrom(type)) return StandIn.Find(arg)?.GetComponent(type);
+        return Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ public static partial class Scenes
     /// sounds its grab, timer, push, return and stop. The others sit off the path, each named after its script,
     /// and are played by a click as their animation or UI event would: "Rockfall" (OnActivatorEnter) lets a meteor
     /// fall onto an IgnoreAll block and a cave boulder drop, "Conveyor" (OnEnd) starts its wire, "Magnet"
-    /// (SetState N) switches its polarity and "Connector" (OnActivatorEnter, OnActivatorRestart) connects.
+    /// (PlaySound FROM TO) sounds a change of its polarity and "Connector" (OnActivatorEnter, OnActivatorRestart) connects.
     /// </summary>
     static void LevelSounds()
     {
@@ -78,7 +78,6 @@ public static partial class Scenes
         var magnet = Sound<MagnetSound>("Magnet");
         magnet.ascending = Source(Part(magnet.transform, "Magnet Ascending", true), "ascending", 1f);
         magnet.descending = Source(Part(magnet.transform, "Magnet Descending", true), "descending", 1f);
-        magnet.gameObject.AddComponent<Magnet>();
         var calendar = Sound<MayanCalendarSound>("MayanCalendarSound");
         calendar.OpenDoorClip = Clip("calendar-open", 1f);
         calendar.CloseDoorClip = Clip("calendar-close", 1f);

@@ -1,38 +1,40 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static PlayerTests;
 
 public class OptionsTests
 {
-    static Transform Level1()
-    {
-        Scenes.Register();
-        SceneManager.LoadScene("Level1");
-        StandIn.Frame();
-        return StandIn.Find("Player").transform;
-    }
-
     [Fact]
     public void TouchControlOptionIsSavedAndSwitchesThePlayersInput()
     {
-        StandIn.Reset();
-        PlayerController.autoForward = false;
-        Transform player = Level1();
-        Program.Execute("click Options SetJoystickOrKeyboard False");
-        Program.Execute("axis Horizontal 1");
-        Program.Execute("wait 0.5");
+        Transform player = Level1().transform;
+        Run("click Options SetJoystickOrKeyboard False", "axis Horizontal 1", "wait 0.5");
         Assert.Equal(0f, player.position.x);
-        Program.Execute("touch 0 100 300 Began");
-        Program.Execute("wait 0.5");
+        Run("touch 0 100 300 Began", "wait 0.5");
         Assert.True(player.position.x < -1f);
-        Program.Execute("touch 0 100 300 Ended");
+        Run("touch 0 100 300 Ended");
         StandIn.Quit();
 
-        player = Level1();
-        Program.Execute("wait 0.5");
+        SceneManager.LoadScene("Level1");
+        Run("wait 0.5");
+        player = StandIn.Find("Player").transform;
         Assert.Equal(0f, player.position.x);
-        Program.Execute("click Options SetJoystickOrKeyboard True");
-        Program.Execute("wait 0.5");
+        Run("click Options SetJoystickOrKeyboard True", "wait 0.5");
         Assert.True(player.position.x > 1f);
+    }
+
+    [Fact]
+    public void HighlightOptionSwitchesTheOutlineOffAndOn()
+    {
+        Level1().transform.position = new Vector3(195f, 0f, 0f);
+        Run("wait 0.5");
+        GameObject outliner = StandIn.Find("Outliner");
+        Assert.True(outliner.activeSelf);
+        Run("click Options SetHighlightObjects False", "wait 1.5");
+        Assert.False(outliner.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("HighlightObjects"));
+        Run("click Options SetHighlightObjects True", "wait 0.5");
+        Assert.True(outliner.activeSelf);
     }
 }

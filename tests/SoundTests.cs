@@ -158,7 +158,7 @@ public partial class SoundTests
             "SAvePointSoundController PlaySaveClip save", "SoundEvent PlayClip event",
             "Player PlayLandingClip landing", "Player PlayStartJumpClip jump-start", "Player PlayEndJumpClip jump-end",
             "Conveyor OnEnd conveyor", "Connector OnActivatorEnter connected", "Rockfall OnActivatorEnter flight",
-            "Magnet SetState 1 ascending"
+            "Magnet PlaySound 0 1 ascending"
         };
         foreach (string c in clicks) Run("click " + c.Substring(0, c.LastIndexOf(' ')));
         Run("wait 0.6");
@@ -166,7 +166,7 @@ public partial class SoundTests
         Assert.Equal(1, Plays("impact"));
         Assert.Equal(1, Plays("cave-boulder"));
         Assert.Equal(0.8f, Source("LightingSound").volume);
-        Run("click Magnet SetState 2", "click Magnet SetState 0", "click Connector OnActivatorRestart", "wait 0.5");
+        Run("click Magnet PlaySound 1 2", "click Magnet PlaySound 2 0", "click Connector OnActivatorRestart", "wait 0.5");
         Assert.Equal(2, Plays("ascending"));
         Assert.Equal(2, Plays("descending"));
         Assert.Equal(1, Plays("disconnected"));
