@@ -8,7 +8,8 @@ public static partial class Scenes
     /// sounds its grab, timer, push, return and stop. The others sit off the path, each named after its script,
     /// and are played by a click as their animation or UI event would: "Rockfall" (OnActivatorEnter) lets a meteor
     /// fall onto an IgnoreAll block and a cave boulder drop, "Conveyor" (OnEnd) starts its wire, "Magnet"
-    /// (PlaySound FROM TO) sounds a change of its polarity and "Connector" (OnActivatorEnter, OnActivatorRestart) connects.
+    /// (PlaySound FROM TO) sounds a change of its polarity and "Connector" (OnActivatorEnter, OnActivatorRestart)
+    /// connects.
     /// </summary>
     static void LevelSounds()
     {

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public partial class SoundTests : IDisposable
+public class SoundTests : IDisposable
 {
     readonly TextWriter console = Console.Out;
     readonly StringWriter log = new StringWriter();
@@ -124,10 +124,7 @@ public partial class SoundTests : IDisposable
         Assert.Equal(1, Plays("jump"));
         Assert.Equal(1, Plays("grab"));
     }
-}
 
-public partial class SoundTests
-{
     [Fact]
     public void WalkingX122To142PlaysBranchWoodAndFallAndTurnsTheConveyorOff()
     {
