@@ -9,7 +9,8 @@ public static partial class Scenes
     /// and are played by a click as their animation or UI event would: "Rockfall" (OnActivatorEnter) lets a meteor
     /// fall onto an IgnoreAll block and a cave boulder drop, "Conveyor" (OnEnd) starts its wire, "Magnet"
     /// (PlaySound FROM TO) sounds a change of its polarity and "Connector" (OnActivatorEnter, OnActivatorRestart)
-    /// connects.
+    /// connects. Two sound events lie across the path: "CharacterSoundEvent" (x 145) sounds for the player, and
+    /// "EstalactitasSoundEvent" (x 115, reaching under the trapdoor's crate) for the falling crate and not the player.
     /// </summary>
     static void LevelSounds()
     {
@@ -18,6 +19,8 @@ public static partial class Scenes
         Zone<BranchSoundTrigger>("BranchSoundTrigger", 125f, true).soundController = branch;
         Zone<HitWood>("HitWood", 130f, false).clips = new[] { Clip("wood", 0.5f) };
         Source(Zone<CharacterFallingSound>("CharacterFallingSound", 135f, true).gameObject, "fall", 1f);
+        Event<CharacterSoundEvent>(new Vector3(145f, 1f, 0f), new Vector3(1f, 2f, 4f)).clip = Clip("character", 1f);
+        Event<EstalactitasSoundEvent>(new Vector3(115f, 1.5f, 5f), new Vector3(1f, 2f, 12f)).clip = Clip("stalactites", 1f);
         var conveyor = Sound<ConveyorSoundManager>("Conveyor", "conveyor");
         conveyor.GetComponent<AudioSource>().loop = true;
         Zone<DisableSoundControllers>("DisableSoundControllers", 140f, true).controllersToDisable = new[] { conveyor.gameObject };
@@ -104,6 +107,12 @@ public static partial class Scenes
         var source = Source(new GameObject(name), clip, 1f);
         source.transform.position = new Vector3(150f, 20f, 10f);
         return source.gameObject.AddComponent<T>();
+    }
+
+    /// <summary>A sound event on a trigger box named after it, with a silent AudioSource.</summary>
+    static T Event<T>(Vector3 position, Vector3 size) where T : SoundEvent
+    {
+        return Source(Box(typeof(T).Name, 0, null, position, size, true).gameObject, null, 0f).gameObject.AddComponent<T>();
     }
 
     /// <summary>A script on a box across the path at x, 2 high.</summary>

@@ -77,8 +77,8 @@ public static partial class Scenes
         movie.loadingScreen.SetActive(false);
     }
 
-    /// <summary>TestIAP's scene: the purchase test screen, its three buttons (each clicks the method it is named for)
-    /// and a text for each answer.</summary>
+    /// <summary>TestIAP's scene: the purchase test screen, its three buttons and a text for each answer. Nothing wires
+    /// the buttons: their methods are reached by a click on the TestIAP object.</summary>
     static void PurchaseTest()
     {
         var iap = new GameObject("TestIAP").AddComponent<TestIAP>();

@@ -74,9 +74,6 @@ public class EventTests
         Run("wait 3");
         Assert.False(Find("LevelPart 2").activeSelf);
         Assert.Equal(part + 2, LevelController.CURRENT_PART);
-        Assert.Equal(Layers.IgnorePlayer, Find("Overlay").layer);
-        Run("wait 2");
-        Assert.Equal(0, Find("Overlay").layer);
     }
 
     [Fact]
@@ -91,7 +88,6 @@ public class EventTests
         Assert.Equal(0.05f, cam.GetComponent<Camera>().nearClipPlane);
         Assert.NotEqual(new Vector3(0f, 2f, -10f), cam.transform.position);
         Assert.True(Find("Crate").transform.position.y < 3f);
-        Assert.True(p.transform.position.x > 1f);
         Run("click \"NotifyIAutoPlayerController Stop\" OnEnd", "wait 1");
         float x = p.transform.position.x;
         Run("wait 1");

@@ -3,8 +3,8 @@ using System.Collections;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
+using static PlayerTests;
 
 public class HelperTests
 {
@@ -30,27 +30,12 @@ public class HelperTests
         Assert.Null(Utiles.GetTransform("leaf", root));
     }
 
-    /// <summary>Level1 of the start, the player standing at x.</summary>
-    static Transform Level1(float x)
-    {
-        StandIn.Reset();
-        // Reset sends no OnDestroy: the debug screens of earlier tests' levels would still be listed.
-        ((IList)typeof(ScreenActivator).GetField("instances", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-        PlayerController.autoForward = false;
-        Scenes.Register();
-        SceneManager.LoadScene("Level1");
-        StandIn.Frame();
-        var player = StandIn.Find("Player").transform;
-        player.position = new Vector3(x, 0, 0);
-        return player;
-    }
-
     static T Find<T>(string name) => StandIn.Find(name).GetComponent<T>();
 
     [Fact]
     public void OutlineShowsNearFromItsSidesAndFadesFarAway()
     {
-        var player = Level1(0);
+        var player = Level1().transform;
         var outline = Find<Outline>("Outline");
         void At(float x, float seconds, bool shown)
         {
@@ -71,12 +56,10 @@ public class HelperTests
     [Fact]
     public void LevelObjectsFollowTurnGrowAndShow()
     {
-        var player = Level1(150);
-        var light = Find<LoadingScreenListenerBehaviour>("LoadingScreenListenerBehaviour");
-        Assert.Same(light.off, light.GetComponent<Renderer>().sharedMaterial);
+        var player = Level1().transform;
+        player.position = new Vector3(150, 0, 0);
         Assert.True(Find<AudioSource>("Back To Your Home").isPlaying);   // the treasure panel shows its back button
         StandIn.Run(1.5f);
-        Assert.Same(light.on, light.GetComponent<Renderer>().sharedMaterial);   // once the level has loaded
         Assert.Equal(new Vector3(player.position.x, 20, 0), StandIn.Find("CopyPosition").transform.position);
         Transform spin = StandIn.Find("AddTorque").transform, look = StandIn.Find("LookCameraDirection").transform;
         Assert.True(spin.forward.z < 0.9f);
@@ -113,7 +96,9 @@ public class HelperTests
     [Fact]
     public void DebugToolsSendTheActivatorIntoTheGustSetTheQualityAndPrintTheTilt()
     {
-        Level1(0);
+        // Reset sends no OnDestroy: the debug screens of earlier tests' levels would still be listed.
+        ((IList)typeof(ScreenActivator).GetField("instances", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        Level1();
         Program.Execute("load Level1");   // the first load's screen, destroyed, takes no button
         var gust = Find<AudioSource>("GustController");
         var activator = StandIn.Find("Debug Activator").transform;

@@ -81,7 +81,7 @@ public class LoadingTests
     public void ListenersSwitchMaterialsAndANotifyLoadsThroughItsTimedCutscene()
     {
         var loads = Selector();
-        Material off = new Material(Shader.Find("Off")), on = new Material(Shader.Find("On"));
+        Material off = new Material((Shader)null), on = new Material((Shader)null);
         LoadingScreenListenerBehaviour listener = null;
         NotifyLoadScene notify = null;
         StandIn.Build(() =>

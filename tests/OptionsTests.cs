@@ -33,7 +33,7 @@ public class OptionsTests
         Assert.True(outliner.activeSelf);
         Run("click Options SetHighlightObjects False", "wait 1.5");
         Assert.False(outliner.activeSelf);
-        Assert.Equal(0, PlayerPrefs.GetInt("HighlightObjects"));
+        Assert.Equal(0, PlayerPrefs.GetInt("HighlightObjects", 1));
         Run("click Options SetHighlightObjects True", "wait 0.5");
         Assert.True(outliner.activeSelf);
     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class PuzzleTests
@@ -9,12 +8,7 @@ public class PuzzleTests
     /// <summary>Level1 with its puzzles activated by "Puzzle Activator" and given a second to rise.</summary>
     static T Level1<T>(string name) where T : Component
     {
-        StandIn.Reset();
-        PlayerController.autoForward = false;
-        Scenes.Register();
-        SceneManager.LoadScene("Level1");
-        StandIn.Frame();
-        body = StandIn.Find("Player").transform;
+        body = PlayerTests.Level1().transform;
         body.GetComponent<Rigidbody>().isKinematic = true;
         StandIn.Find("Puzzle Activator").GetComponent<NotifyIActivable>().OnEnd();
         StandIn.Run(1f);

@@ -2,34 +2,20 @@ using System;
 using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
+using static PlayerTests;
 
+/// <summary>Each test catches the engine log.</summary>
 public class SoundTests : IDisposable
 {
     readonly TextWriter console = Console.Out;
     readonly StringWriter log = new StringWriter();
 
-    /// <summary>Level1 of the start, its engine log caught.</summary>
-    GameObject Level1()
-    {
-        StandIn.Reset();
-        PlayerController.autoForward = false;
-        Scenes.Register();
-        Console.SetOut(log);
-        SceneManager.LoadScene("Level1");
-        StandIn.Frame();
-        return StandIn.Find("Player");
-    }
+    public SoundTests() => Console.SetOut(log);
 
     public void Dispose() => Console.SetOut(console);
 
     int Plays(string clip) => Regex.Matches(log.ToString(), "audio play '" + clip + "'").Count;
-
-    static void Run(params string[] commands)
-    {
-        foreach (string c in commands) Program.Execute(c);
-    }
 
     static void Until(Func<bool> done)
     {
@@ -180,5 +166,27 @@ public class SoundTests : IDisposable
         Run("wait 5");
         Assert.Equal(1, Plays("return"));
         Assert.Equal(1, Plays("stopped"));
+        // Back to the mechanism, pulled, then held still until the grab fades out and released: the timer clip
+        // sounds during the return delay. (The grab first sounds the source's last clip for a silent frame.)
+        Run("axis Horizontal -1", "wait 1.3", "axis Pull 1", "axis Horizontal 1", "wait 0.8", "axis Horizontal 0", "wait 2",
+            "axis Pull 0", "wait 0.9");
+        Assert.Equal(3, Plays("timer"));
+        Assert.Equal(1, Plays("return"));
+        Run("wait 5");
+        Assert.Equal(2, Plays("return"));
+    }
+
+    [Fact]
+    public void SoundEventsPlayOnceTheCharacterForThePlayerAndTheStalactitesForTheCrate()
+    {
+        Level1().transform.position = new Vector3(112f, 0f, 0f);
+        Run("axis Horizontal 1", "wait 12");
+        Assert.Equal(1, Plays("character"));
+        Assert.Equal(0, Plays("stalactites"));
+        Run("click NotifyComponent OnEnd", "wait 1");
+        Assert.Equal(1, Plays("stalactites"));
+        Run("axis Horizontal -1", "wait 12");
+        Assert.Equal(1, Plays("character"));
+        Assert.Equal(1, Plays("stalactites"));
     }
 }

@@ -1,14 +1,25 @@
 // Stand-in for UnityEngine's AudioSource: in Unity it plays clips through the audio mixer. Here nothing is heard:
 // a play lasts the clip's length (divided by pitch) in scaled game time, or until Stop when the clip loops, and
-// isPlaying tells whether a play or a one-shot still lasts; volume stays within 0 and 1. Each play and stop is
-// logged.
+// isPlaying tells whether a play or a one-shot still lasts; volume stays within 0 and 1. As in Unity, a new clip
+// stops the playing one (its one-shots go on). Each play and stop is logged.
 using System;
 
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
+        public AudioClip clip
+        {
+            get { return assigned; }
+            set
+            {
+                if (value == assigned) return;
+                if (isActiveAndEnabled && ClipPlaying) StandIn.Log("audio stop '" + playing.name + "' on " + name);
+                playing = null;
+                assigned = value;
+            }
+        }
+        AudioClip assigned;
         public bool loop;
         public bool playOnAwake = true;
         public float volume { get { return vol; } set { vol = Mathf.Clamp01(value); } }
@@ -25,9 +36,11 @@ namespace UnityEngine
             {
                 Wake();
                 if (!isActiveAndEnabled) return false;
-                return (playing != null && (loop || Time.time < started + playing.length / Mathf.Abs(pitch))) || Time.time < shotsEnd;
+                return ClipPlaying || Time.time < shotsEnd;
             }
         }
+
+        bool ClipPlaying => playing != null && (loop || Time.time < started + playing.length / Mathf.Abs(pitch));
 
         public void Play()
         {

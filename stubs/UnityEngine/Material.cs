@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Material: keeps its shader, render queue and named float and colour
+// Stand-in for UnityEngine's Material: keeps its render queue and named float and colour
 // properties; nothing is drawn with it.
 using System.Collections.Generic;
 
@@ -6,20 +6,17 @@ namespace UnityEngine
 {
     public class Material : Object
     {
-        public Shader shader;
         int queue = -1;
         Dictionary<string, float> floats = new Dictionary<string, float>();
         Dictionary<string, Color> colors = new Dictionary<string, Color>();
 
         public Material(Shader shader)
         {
-            this.shader = shader;
             name = shader != null ? shader.name : "";
         }
 
         public Material(Material source)
         {
-            shader = source.shader;
             queue = source.queue;
             name = source.name;
             floats = new Dictionary<string, float>(source.floats);
