@@ -8,7 +8,7 @@ public static partial class Scenes
     /// (shown) and animated model (hidden) with the selectable models. Off the way, each notify is named after its
     /// script and run by a click of OnEnd (NotifyParticle and EarthquakeActivator: OnStart), with the target whose
     /// change shows; the activators NotifyIActivable (to "Lamp" and, a second later, NotifyAnimatorSpeed) and
-    /// NotifyIActivableRestart (NotifyAnimatorSpeed back to speed 1).
+    /// NotifyIActivableRestart (NotifyAnimatorSpeed back to speed 1). OnReturn undoes each.
     /// </summary>
     static void LevelNotifies()
     {
@@ -93,9 +93,11 @@ public static partial class Scenes
         activator.activables = new[] { lamp.gameObject, after.gameObject };
         activator.iActivables = new MonoBehaviour[0];
         activator.delay = 0.5f;
+        activator.restartOnReturn = true;
         var restart = Notify<NotifyIActivableRestart>("NotifyIActivableRestart");
         restart.activables = new[] { wheel.gameObject };
         restart.iActivables = new MonoBehaviour[0];
+        restart.enterOnReturn = true;
     }
 
     /// <summary>A script on its own object, off the way (z 10).</summary>

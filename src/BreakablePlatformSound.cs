@@ -28,7 +28,7 @@ public class BreakablePlatformSound : MonoBehaviour, IRespawn
         if (!canCheck)
             return;
 
-        // Plays once, when the platform first reports broken, then stops checking.
+        // Plays once when the platform reports broken, then stops checking until a respawn.
         if (platform.isBreak)
         {
             if (!source.isPlaying)
@@ -41,6 +41,6 @@ public class BreakablePlatformSound : MonoBehaviour, IRespawn
 
     public void ReInit()
     {
-        canCheck = false;
+        canCheck = true;
     }
 }

@@ -99,6 +99,8 @@ public class FlippingSystem : MonoBehaviour, IAreaAndGroundSystem, IActivable {
 		if(enter)	// On enter area
 		{
 			inArea = true;
+			// Remembers the last area entered, so leaving an older area does not clear inArea.
+			areaId = id;
 		}
 		else	// on exit area
 		{
@@ -108,8 +110,6 @@ public class FlippingSystem : MonoBehaviour, IAreaAndGroundSystem, IActivable {
 
 		// Reset step control
 		stepInArea = false;
-		// Remembers the last area entered, so leaving an older area does not clear inArea.
-		areaId = id;
 
 	}
 
@@ -157,6 +157,7 @@ public class FlippingSystem : MonoBehaviour, IAreaAndGroundSystem, IActivable {
 		{
 			allStepsTaken &= steps[i];
 		}
+		solved = allStepsTaken;
 
 		if(allStepsTaken && nextSystem)
 			nextSystem.ActivateSystem();

@@ -36,10 +36,8 @@ public class GUISoundsController : MonoBehaviour {
     {
         if(CountAwardsClips.Length > 0)
         {
-            // This sets the whole source to half volume, which also scales every later one-shot
-            // from it, treasure sounds included.
-            source.volume = 0.5f;
-            source.PlayOneShot(CountAwardsClips[Random.Range(0, CountAwardsClips.Length)]);           
+            // At half volume, for this one-shot only.
+            source.PlayOneShot(CountAwardsClips[Random.Range(0, CountAwardsClips.Length)], 0.5f);           
         }
     }
 }

@@ -30,10 +30,11 @@ public class InterScene : MonoBehaviour
     #region MonoBehaviour methods
     void Awake()
     {
-        // Destroy only takes effect at the end of the frame, so the rest of Awake still runs.
+        // Destroy only takes effect at the end of the frame, so Awake returns at once.
         if (destroyOnAwake)
         {
             Destroy(gameObject);
+            return;
         }
 
         // Starts disabled; Update only runs while a cutscene is timing itself.

@@ -164,6 +164,7 @@ public class KiduController : MonoBehaviour
     public void ResetAnim()
     {
         kidu.Play(blackHash);
+        subtitleOn = false;
         subtitleTweener.Play(false);
     }
     #endregion

@@ -23,7 +23,7 @@ public class ManualOcclusion : MonoBehaviour
 
 		if (useRenderer)
 		{
-			rend.enabled = true;
+			rend.forceRenderingOff = false;
 		}else{
 			gameObject.SetActive(true);
 		}
@@ -36,7 +36,7 @@ public class ManualOcclusion : MonoBehaviour
 
 		if (useRenderer)
 		{
-			rend.enabled = false;
+			rend.forceRenderingOff = true;
 		}else{
 			gameObject.SetActive(false);
 		}

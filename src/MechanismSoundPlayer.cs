@@ -105,8 +105,8 @@ public class MechanismSoundPlayer : MonoBehaviour
             if (!source.isPlaying)
             {
                 source.volume = 0;
-                source.Play();
                 source.clip = clip;
+                source.Play();
             }
 
             // Example: with lerpTime 0.5, volume rises from 0 to 1 in half a second.

@@ -141,6 +141,7 @@ public class NotifyIActivable : MonoBehaviour, INotify, IRespawn {
 		{
 			// Pending activations are dropped before the restart.
 			CancelInvoke();
+			invoking = false;
 			
 			// foreach activable comp call onRestart
 			foreach(IActivable comp in activableScripts)
@@ -153,6 +154,7 @@ public class NotifyIActivable : MonoBehaviour, INotify, IRespawn {
 		if(restartOnExit)
 		{
 			CancelInvoke();
+			invoking = false;
 			
 			// foreach activable comp call onRestart
 			foreach(IActivable comp in activableScripts)

@@ -133,15 +133,16 @@ public class NotifyIActivableRestart : MonoBehaviour, INotify, IRespawn {
 	}
 	
 	public void OnReturn () {
-		// Return sends OnActivatorRestart immediately. It neither sets activated nor uses delay.
+		// Return sends OnActivatorEnter immediately. It neither sets activated nor uses delay.
 		if(enterOnReturn)
 		{
 			CancelInvoke();
+			invoking = false;
 			
-			// foreach activable comp call onRestart
+			// foreach activable comp call onEnter
 			foreach(IActivable comp in activableScripts)
 			{
-				comp.OnActivatorRestart(); // notify activator
+				comp.OnActivatorEnter(); // notify activator
 			}
 		}
 	}

@@ -216,12 +216,14 @@ public class PlayerController : MonoBehaviour, IOptions
 				{
 					currentArea = nextArea[0];
 					nextArea.RemoveAt(0);
-					// A queued zone of another kind is replayed through OnTriggerEnter with
-					// currentArea cleared, so its own mode and buttons get set.
+					// A queued zone of another kind is replayed through OnTriggerEnter from PlayerDot
+					// with currentArea cleared, so its own mode and buttons get set.
 					if (!currentArea.CompareTag("Slide"))
 					{
 						Collider t = currentArea;
 						currentArea = null;
+						SetState(PlayerState.PlayerDotState);
+						SetState();
 						OnTriggerEnter(t);
 					}
 				}
@@ -238,13 +240,22 @@ public class PlayerController : MonoBehaviour, IOptions
 		}
 		else if (c.CompareTag("PushPull"))
 		{
-			SetState(PlayerState.PlayerDotState);
 			if (c.Equals(currentArea))
 			{
+				SetState(PlayerState.PlayerDotState);
 				if (nextArea.Count > 0)
 				{
 					currentArea = nextArea[0];
 					nextArea.RemoveAt(0);
+					if (!currentArea.CompareTag("PushPull"))
+					{
+						Collider t = currentArea;
+						currentArea = null;
+						pushPull = false;
+						GameButtonsUIController.ShowCrouch();
+						SetState();
+						OnTriggerEnter(t);
+					}
 				}
 				else
 				{
@@ -268,6 +279,15 @@ public class PlayerController : MonoBehaviour, IOptions
 				{
 					currentArea = nextArea[0];
 					nextArea.RemoveAt(0);
+					// As for Slide, a queued zone of another kind is replayed from PlayerDot.
+					if (!currentArea.CompareTag("Climb"))
+					{
+						Collider t = currentArea;
+						currentArea = null;
+						SetState(PlayerState.PlayerDotState);
+						SetState();
+						OnTriggerEnter(t);
+					}
 				}
 				else
 				{
@@ -282,13 +302,22 @@ public class PlayerController : MonoBehaviour, IOptions
 		}
 		else if (c.CompareTag("Touch"))
 		{
-			SetState(PlayerState.PlayerDotState);
 			if (c.Equals(currentArea))
 			{
+				SetState(PlayerState.PlayerDotState);
 				if (nextArea.Count > 0)
 				{
 					currentArea = nextArea[0];
 					nextArea.RemoveAt(0);
+					if (!currentArea.CompareTag("Touch"))
+					{
+						Collider t = currentArea;
+						currentArea = null;
+						inTouchArea = false;
+						GameButtonsUIController.ShowCrouch();
+						SetState();
+						OnTriggerEnter(t);
+					}
 				}
 				else
 				{

@@ -66,7 +66,7 @@ public class ScreenActivator : MonoBehaviour
 			if (item.pressed)
 				continue;
 
-            rect.y -= active * height;
+            rect.y = Screen.height - height - 25 - active * height;
             active++;
 			if (GUI.Button(rect, item.gameObject.name))
 			{

@@ -111,7 +111,9 @@ public class ShareScreenshot : MonoBehaviour {
     // ReadPixels copies from the active render texture, so it must be set first.
     RenderTexture.active = renderTexture;
 
-    // render to screenshot
+    // render to screenshot, in place of an earlier one
+    if (screenShot != null)
+      Destroy(screenShot);
     screenShot = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
     screenShot.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
     screenShot.Apply();
@@ -215,7 +217,7 @@ public class ShareScreenshot : MonoBehaviour {
       intentObj.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "" + mensaje);
       intentObj.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "" + subject);
 
-      intentObj.Call<AndroidJavaObject>("setType", "image/jpeg");
+      intentObj.Call<AndroidJavaObject>("setType", "image/png");
       AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
       AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
       AndroidJavaObject chooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObj, "Share Via");

@@ -132,7 +132,7 @@ public class Utiles
     float x = (B2 * C1 - B1 * C2) / delta;
     float y = (A1 * C2 - A2 * C1) / delta;
 
-    if (((y >= ps1.y && y <= pe1.y) || (y <= ps1.y && y >= pe1.y)) && ((x >= ps2.x && x <= pe2.x) || (x <= ps2.x && x >= pe2.x)) && ((y >= ps2.y && y <= pe2.y) || (y <= ps2.y && y >= pe2.y)))
+    if (((x >= ps1.x && x <= pe1.x) || (x <= ps1.x && x >= pe1.x)) && ((y >= ps1.y && y <= pe1.y) || (y <= ps1.y && y >= pe1.y)) && ((x >= ps2.x && x <= pe2.x) || (x <= ps2.x && x >= pe2.x)) && ((y >= ps2.y && y <= pe2.y) || (y <= ps2.y && y >= pe2.y)))
       return new Vector2(x, y);
 
     return new Vector2(float.MinValue, float.MinValue);

@@ -35,6 +35,15 @@ public class EventTests
         Assert.Equal(0.1f, wheel.speed);
         Run("click NotifyIActivableRestart OnEnd");
         Assert.Equal(1f, wheel.speed);
+        // A return cancels the pending activation, and the next end activates again.
+        Run("click NotifyIActivable OnEnd", "click NotifyIActivable OnReturn", "click NotifyIActivable OnEnd", "wait 1.6");
+        Assert.Equal(0.1f, wheel.speed);
+        // The return enters again and cancels a pending restart, and the next end restarts after its delay.
+        Find("NotifyIActivableRestart").GetComponent<NotifyIActivableRestart>().delay = 0.5f;
+        Run("click NotifyIActivableRestart OnEnd", "click NotifyIActivableRestart OnReturn", "wait 0.1");
+        Assert.Equal(0.1f, wheel.speed);
+        Run("click NotifyIActivableRestart OnEnd", "wait 0.6");
+        Assert.Equal(1f, wheel.speed);
     }
 
     [Fact]

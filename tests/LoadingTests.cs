@@ -63,6 +63,12 @@ public class LoadingTests
     public void Level1PlaysCut1OnceAndTheSkipGoesOn()
     {
         var loads = Selector();
+        // A loader set to destroy itself on waking takes no part.
+        var stray = new GameObject("Stray Loader");
+        stray.SetActive(false);
+        stray.AddComponent<InterScene>().destroyOnAwake = true;
+        stray.SetActive(true);
+        Assert.NotSame(stray.GetComponent<InterScene>(), InterScene.instance);
         Button(1).Click();
         StandIn.Run(3);
         Assert.Equal(new[] { "InterScene", "Cut1" }, loads);

@@ -41,6 +41,7 @@ public class PhotoTests
             string run = log.ToString();
             Assert.Equal(2, run.Split("tween Feedback Label forward").Length - 1);
             Assert.Contains("parse(\"file://" + path + "\")", run);
+            Assert.Contains("setType(\"image/png\")", run);
             Assert.Contains("startActivity", run);
         }
         finally

@@ -80,6 +80,31 @@ public class PlayerTests
     }
 
     [Fact]
+    public void OverlappingZonesKeepTheCurrentModeAndHandOverToTheNextKind()
+    {
+        Transform player = Level1().transform;
+        void Pass(string message, string zone)
+        {
+            player.gameObject.SendMessage(message, StandIn.Find(zone).GetComponent<Collider>());
+            StandIn.Run(0.05f);
+        }
+        Pass("OnTriggerEnter", "Climb");
+        Pass("OnTriggerEnter", "PushPull");
+        Pass("OnTriggerExit", "PushPull");
+        Assert.True(In<Climb>(player));
+        Pass("OnTriggerEnter", "Slide");
+        Pass("OnTriggerExit", "Climb");
+        Assert.True(In<Slide>(player));
+        Pass("OnTriggerEnter", "Touch");
+        Pass("OnTriggerExit", "Touch");
+        Assert.True(In<Slide>(player));
+        Pass("OnTriggerEnter", "PushPull");
+        Pass("OnTriggerExit", "Slide");
+        Assert.True(In<PlayerDot>(player) && StandIn.Find("Grab").activeSelf);
+        StandIn.Quit();
+    }
+
+    [Fact]
     public void TouchOptionWalksOnTheLeftAndJumpsAtTheFarRight()
     {
         Transform player = Level1(0).transform;

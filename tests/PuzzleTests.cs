@@ -46,6 +46,18 @@ public class PuzzleTests
     }
 
     [Fact]
+    public void FlippingStepCountsInTheLastAreaEnteredWhenAnOlderOneIsLeft()
+    {
+        var grid = Level1<FlippingSystem>("FlippingSystem");
+        grid.OnAreaDetected(grid.triggersArea[0], true);
+        grid.OnAreaDetected(grid.triggersArea[1], true);
+        grid.OnAreaDetected(grid.triggersArea[0], false);
+        grid.StartCoroutine(grid.OnGroundDetected(grid.triggersGround[1]));
+        StandIn.Frame();
+        Assert.Equal(new[] { true, true, true }, grid.steps);
+    }
+
+    [Fact]
     public void FloatingLightsTilesInTurnAndSinksTheChain()
     {
         var first = Level1<FloatingSystem>("FloatingSystem");

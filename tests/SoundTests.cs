@@ -55,17 +55,25 @@ public class SoundTests : IDisposable
     }
 
     [Fact]
-    public void BridgePlatformBreaksUnderThePlayerOnceAndClearsTheOthers()
+    public void BridgePlatformBreaksUnderThePlayerOnceAndClearsTheOthersUntilARespawn()
     {
         var player = Level1();
         var planks = StandIn.Find("Bridge").GetComponentsInChildren<PlatformBreakableEvtalin>();
-        player.transform.position = new Vector3(22f, 0.1f, 0f);
-        StandIn.Run(0.5f);
-        Assert.True(planks[0].isBreak);
-        Assert.True(planks[0].transform.position.y < -0.5f);
-        Assert.False(planks[1].isBreak || planks[1].continuousRight || planks[2].continuousRight);
-        StandIn.Run(2f);
-        Assert.Equal(1, Plays("crack"));
+        for (int round = 1; round <= 2; round++)
+        {
+            player.transform.position = new Vector3(22f, 0.1f, 0f);
+            StandIn.Run(0.5f);
+            Assert.True(planks[0].isBreak);
+            Assert.True(planks[0].transform.position.y < -0.5f);
+            Assert.False(planks[1].isBreak || planks[1].continuousRight || planks[2].continuousRight);
+            StandIn.Run(2f);
+            Assert.Equal(round, Plays("crack"));
+            // Death: the bridge is back whole, with no sound.
+            player.transform.position = Vector3.left * 6;
+            StandIn.Run(0.05f);
+            Assert.False(planks[0].isBreak);
+            Assert.Equal(round, Plays("crack"));
+        }
     }
 
     [Fact]
@@ -167,10 +175,10 @@ public class SoundTests : IDisposable
         Assert.Equal(1, Plays("return"));
         Assert.Equal(1, Plays("stopped"));
         // Back to the mechanism, pulled, then held still until the grab fades out and released: the timer clip
-        // sounds during the return delay. (The grab first sounds the source's last clip for a silent frame.)
+        // sounds during the return delay, and the grab starts with its own clip, not the source's last one.
         Run("axis Horizontal -1", "wait 1.3", "axis Pull 1", "axis Horizontal 1", "wait 0.8", "axis Horizontal 0", "wait 2",
             "axis Pull 0", "wait 0.9");
-        Assert.Equal(3, Plays("timer"));
+        Assert.Equal(2, Plays("timer"));
         Assert.Equal(1, Plays("return"));
         Run("wait 5");
         Assert.Equal(2, Plays("return"));

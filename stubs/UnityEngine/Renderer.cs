@@ -14,6 +14,8 @@ namespace UnityEngine
             set { isEnabled = value; }
         }
 
+        public bool forceRenderingOff;   // draws nothing either way; a hidden renderer still gets its visibility messages
+
         public Material sharedMaterial
         {
             get { return mats.Length > 0 ? mats[0] : null; }
