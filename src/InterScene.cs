@@ -30,6 +30,9 @@ public class InterScene : MonoBehaviour
     #region MonoBehaviour methods
     void Awake()
     {
+        // Starts disabled; Update only runs while a cutscene is timing itself.
+        enabled = false;
+
         // Destroy only takes effect at the end of the frame, so Awake returns at once.
         if (destroyOnAwake)
         {
@@ -37,8 +40,6 @@ public class InterScene : MonoBehaviour
             return;
         }
 
-        // Starts disabled; Update only runs while a cutscene is timing itself.
-        enabled = false;
         instance = this;
 
         SceneManager.sceneLoaded += SceneLoaded;

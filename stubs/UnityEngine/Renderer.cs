@@ -14,7 +14,7 @@ namespace UnityEngine
             set { isEnabled = value; }
         }
 
-        public bool forceRenderingOff;   // draws nothing either way; a hidden renderer still gets its visibility messages
+        public bool forceRenderingOff;   // hides the renderer and keeps it enabled; the stand-in draws nothing either way
 
         public Material sharedMaterial
         {
