@@ -56,11 +56,12 @@ public class Utiles
     float x = (B2 * C1 - B1 * C2) / delta;
     float y = (A1 * C2 - A2 * C1) / delta;
 
-    // Accepts only if x lies in the first segment's x range and y in both segments' y ranges, with
-    // endpoints matched by Mathf.Approximately.
+    // Accepts only if the point lies in both segments' x and y ranges, with endpoints matched by
+    // Mathf.Approximately.
     if (((x > ps1.x && x < pe1.x) || (x < ps1.x && x > pe1.x) || Mathf.Approximately(x, ps1.x) || Mathf.Approximately(x, pe1.x))
         && ((y > ps1.y && y < pe1.y) || (y < ps1.y && y > pe1.y) || Mathf.Approximately(y, ps1.y) || Mathf.Approximately(y, pe1.y))
-        && ((y > ps2.y && y < pe2.y) || (y < ps2.y && y > pe2.y) || Mathf.Approximately(y, ps2.y) || Mathf.Approximately(y, pe2.y)))
+        && ((y > ps2.y && y < pe2.y) || (y < ps2.y && y > pe2.y) || Mathf.Approximately(y, ps2.y) || Mathf.Approximately(y, pe2.y))
+        && ((x > ps2.x && x < pe2.x) || (x < ps2.x && x > pe2.x) || Mathf.Approximately(x, ps2.x) || Mathf.Approximately(x, pe2.x)))
     {
       return new Vector2(x, y);
     }
