@@ -39,8 +39,9 @@ public abstract class BaseModuleController : MonoBehaviour
         // Each flag lets a module react once; SaveOldest resets them when it is pooled.
         if (triggerEnter) return;
 
-        // Layer 15 entering spawns after the newest module, keeping the level ahead of the player.
-        if (c.gameObject.layer == 15)
+        // Entering on the IgnorePlayer layer spawns after the newest module, keeping the level ahead
+        // of the player.
+        if (c.gameObject.layer == Layers.IgnorePlayer)
         {
             triggerEnter = true;
             initialModule.newerModule.SpawnNext();
@@ -51,7 +52,7 @@ public abstract class BaseModuleController : MonoBehaviour
     {
         if (triggerExit) return;
 
-        if (c.gameObject.layer == 15)
+        if (c.gameObject.layer == Layers.IgnorePlayer)
         {
             triggerExit = true;
             // Leaving a module recycles the oldest one in the chain.

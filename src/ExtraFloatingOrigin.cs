@@ -9,8 +9,8 @@ public class ExtraFloatingOrigin : MonoBehaviour
 
     void OnTriggerEnter(Collider c)
     {
-        // Only layer 9 recentres the world.
-        if (c.gameObject.layer == 9)
+        // Only the player's layer recentres the world.
+        if (c.gameObject.layer == Layers.PLAYER)
         {
             StartCoroutine(Move());
         }

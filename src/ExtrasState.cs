@@ -27,9 +27,9 @@ public abstract class ExtrasState : MonoBehaviour
 
     void OnTriggerEnter(Collider c)
     {
-        // A zone carrying a state switches a layer 15 player to the player's own state of the same
-        // type.
-        if (c.gameObject.layer == 15)
+        // A zone carrying a state switches a player on the IgnorePlayer layer to the player's own
+        // state of the same type.
+        if (c.gameObject.layer == Layers.IgnorePlayer)
         {
             var state = c.GetComponent<ExtrasPlayerState>();
             if (state != null)

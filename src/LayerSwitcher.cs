@@ -18,14 +18,14 @@ public class LayerSwitcher : MonoBehaviour {
 	
 	private void OnTriggerEnter(Collider c)
 	{
-		// Only colliders on layer 9 switch the objects.
-		if(c.gameObject.layer == 9)
+		// Only colliders on the player's layer switch the objects.
+		if(c.gameObject.layer == Layers.PLAYER)
 			SetLayer(overlayLayer);
 	}
 	
 	private void OnTriggerExit(Collider c)
 	{
-		if(c.gameObject.layer == 9)
+		if(c.gameObject.layer == Layers.PLAYER)
 			SetLayer(defaultLayer);
 	}
 

@@ -14,8 +14,8 @@ public class LevelPart : MonoBehaviour
 		if (!enabled)
 			return;
 
-		if ((triggerByPlayer && c.gameObject.layer == 9) ||
-			(triggerByActivator && c.gameObject.layer == 13))
+		if ((triggerByPlayer && c.gameObject.layer == Layers.PLAYER) ||
+			(triggerByActivator && c.gameObject.layer == Layers.ACTIVATOR))
 		{			
 			LevelController.CURRENT_PART+=increment;
 			

@@ -16,15 +16,15 @@ public class MeteorCollision : MonoBehaviour, IRespawn
     }
 
     /// <summary>
-    /// Plays once per life, on the first trigger from layer 23. collided is set only when a
-    /// controller is assigned.
+    /// Plays once per life, on the first trigger from the IGNOREALL layer. collided is set only
+    /// when a controller is assigned.
     /// </summary>
     void OnTriggerEnter(Collider c)
     {
         if (collided)
             return;
         else
-            if (c.gameObject.layer == 23)
+            if (c.gameObject.layer == Layers.IGNOREALL)
             {
                 if (SoundController)
                 {

@@ -281,8 +281,8 @@ public static Vector3 Angle180(Vector3 angle)
 
   public static bool IsPlayer(Component c)
   {
-    // Compares only the layer index, so any object on layer 9 counts.
-    return c.gameObject.layer == 9;
+    // Compares only the layer index, so any object on the player's layer counts.
+    return c.gameObject.layer == Layers.PLAYER;
   }
 
   /// <summary>
