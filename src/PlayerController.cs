@@ -131,11 +131,11 @@ public class PlayerController : MonoBehaviour, IOptions
 
 	void OnTriggerEnter(Collider c)
 	{
-		if (c.CompareTag("Fall"))
+		if (c.CompareTag(Tags.FALL))
 		{
 			SetState(PlayerState.FallState);
 		}
-		else if (c.CompareTag("PushPull"))
+		else if (c.CompareTag(Tags.PUSHPULL))
 		{
 			// PushPull, Touch, Slide and Climb share one active zone. Overlapping zones wait in
 			// nextArea in entry order, with no duplicates.
@@ -151,7 +151,7 @@ public class PlayerController : MonoBehaviour, IOptions
 				nextArea.Add(c);
 			}
 		}
-		else if (c.CompareTag("Touch"))
+		else if (c.CompareTag(Tags.TOUCH))
 		{
 			if (!currentArea)
 			{
@@ -164,7 +164,7 @@ public class PlayerController : MonoBehaviour, IOptions
 				nextArea.Add(c);
 			}
 		}
-		else if (c.CompareTag("Slide"))
+		else if (c.CompareTag(Tags.SLIDE))
 		{
 			if (!currentArea)
 			{
@@ -176,15 +176,15 @@ public class PlayerController : MonoBehaviour, IOptions
 				nextArea.Add(c);
 			}
 		}
-		else if (c.CompareTag("Find"))
+		else if (c.CompareTag(Tags.FIND))
 		{
 			SetState(PlayerState.FindState);
 		}
-		else if (c.CompareTag("LookAt"))
+		else if (c.CompareTag(Tags.LOOK))
 		{
 			PlayerDot.instance.lookTarget = c.transform.Find("LookAtPosition");
 		}
-		else if (c.CompareTag("Climb"))
+		else if (c.CompareTag(Tags.CLIMB))
 		{
 			if (!currentArea)
 			{
@@ -196,7 +196,7 @@ public class PlayerController : MonoBehaviour, IOptions
 				nextArea.Add(c);
 			}
 		}
-		else if (c.CompareTag("Kite"))
+		else if (c.CompareTag(Tags.KITE))
 		{
 			SetState(PlayerState.KiteState);
 		}
@@ -204,11 +204,11 @@ public class PlayerController : MonoBehaviour, IOptions
 
 	void OnTriggerExit(Collider c)
 	{
-		if (c.CompareTag("Fall") || c.CompareTag("Find"))
+		if (c.CompareTag(Tags.FALL) || c.CompareTag(Tags.FIND))
 		{
 			SetState(PlayerState.PlayerDotState);
 		}
-		else if (c.CompareTag("Slide"))
+		else if (c.CompareTag(Tags.SLIDE))
 		{
 			if (c.Equals(currentArea))
 			{
@@ -218,7 +218,7 @@ public class PlayerController : MonoBehaviour, IOptions
 					nextArea.RemoveAt(0);
 					// A queued zone of another kind is replayed through OnTriggerEnter from PlayerDot
 					// with currentArea cleared, so its own mode and buttons get set.
-					if (!currentArea.CompareTag("Slide"))
+					if (!currentArea.CompareTag(Tags.SLIDE))
 					{
 						Collider t = currentArea;
 						currentArea = null;
@@ -238,7 +238,7 @@ public class PlayerController : MonoBehaviour, IOptions
 				nextArea.Remove(c);
 			}
 		}
-		else if (c.CompareTag("PushPull"))
+		else if (c.CompareTag(Tags.PUSHPULL))
 		{
 			if (c.Equals(currentArea))
 			{
@@ -247,7 +247,7 @@ public class PlayerController : MonoBehaviour, IOptions
 				{
 					currentArea = nextArea[0];
 					nextArea.RemoveAt(0);
-					if (!currentArea.CompareTag("PushPull"))
+					if (!currentArea.CompareTag(Tags.PUSHPULL))
 					{
 						Collider t = currentArea;
 						currentArea = null;
@@ -271,7 +271,7 @@ public class PlayerController : MonoBehaviour, IOptions
 				nextArea.Remove(c);
 			}
 		}
-		else if (c.CompareTag("Climb"))
+		else if (c.CompareTag(Tags.CLIMB))
 		{
 			if (c.Equals(currentArea))
 			{
@@ -280,7 +280,7 @@ public class PlayerController : MonoBehaviour, IOptions
 					currentArea = nextArea[0];
 					nextArea.RemoveAt(0);
 					// As for Slide, a queued zone of another kind is replayed from PlayerDot.
-					if (!currentArea.CompareTag("Climb"))
+					if (!currentArea.CompareTag(Tags.CLIMB))
 					{
 						Collider t = currentArea;
 						currentArea = null;
@@ -300,7 +300,7 @@ public class PlayerController : MonoBehaviour, IOptions
 				nextArea.Remove(c);
 			}
 		}
-		else if (c.CompareTag("Touch"))
+		else if (c.CompareTag(Tags.TOUCH))
 		{
 			if (c.Equals(currentArea))
 			{
@@ -309,7 +309,7 @@ public class PlayerController : MonoBehaviour, IOptions
 				{
 					currentArea = nextArea[0];
 					nextArea.RemoveAt(0);
-					if (!currentArea.CompareTag("Touch"))
+					if (!currentArea.CompareTag(Tags.TOUCH))
 					{
 						Collider t = currentArea;
 						currentArea = null;
@@ -332,11 +332,11 @@ public class PlayerController : MonoBehaviour, IOptions
 				nextArea.Remove(c);
 			}
 		}
-		else if (c.CompareTag("LookAt"))
+		else if (c.CompareTag(Tags.LOOK))
 		{
 			PlayerDot.instance.lookTarget = null;
 		}
-		else if (c.CompareTag("Kite"))
+		else if (c.CompareTag(Tags.KITE))
 		{
 			SetState(PlayerState.PlayerDotState);
 		}
@@ -490,14 +490,14 @@ public class PlayerController : MonoBehaviour, IOptions
 
 	private void ControllerInput()
 	{
-		// Dividing by 0.7071 lets a diagonal reading of about 0.707 reach full value 1 before the
-		// clamp.
-		float x = Input.GetAxis("Horizontal")/0.7071f;
+		// Dividing by circleToSquare (0.7071) lets a diagonal reading of about 0.707 reach full value
+		// 1 before the clamp.
+		float x = Input.GetAxis("Horizontal")/Utiles.circleToSquare;
 		x = Mathf.Clamp(x, -1, 1);
 		if (autoForward){
 			x = GetComponent<AutoPlayerController>().dir;
 		}
-		crouch = Input.GetKey(KeyCode.C) || Mathf.Min(Input.GetAxis("Vertical")/0.7071f, 1) < -0.5f;
+		crouch = Input.GetKey(KeyCode.C) || Mathf.Min(Input.GetAxis("Vertical")/Utiles.circleToSquare, 1) < -0.5f;
 		grab = Input.GetAxis("Pull") > 0;
 		jump = Input.GetAxis("Jump") != 0;
 		Vector3 moveVector;
