@@ -35,8 +35,8 @@ public class FlippingSystem : MonoBehaviour, IAreaAndGroundSystem, IActivable {
 
 	private void Start()
 	{
-		FloatingSystem.FloatingDetector detArea = new FloatingSystem.FloatingDetector(this, this, triggersArea, true);
-		FloatingSystem.FloatingDetector detGround = new FloatingSystem.FloatingDetector(this, this, triggersGround, false);
+		new FloatingSystem.FloatingDetector(this, this, triggersArea, true);
+		new FloatingSystem.FloatingDetector(this, this, triggersGround, false);
 		
 		// One flag per area trigger. triggersArea, triggersGround and rends must share the same
 		// index order and length.
@@ -89,7 +89,7 @@ public class FlippingSystem : MonoBehaviour, IAreaAndGroundSystem, IActivable {
 		int id = -1;
 		for(int i = 0, l = triggersGround.Length; i < l; ++i)
 		{
-			if(triggersArea[i] == c || triggersArea[i] == c)
+			if(triggersArea[i] == c)
 			{
 				id = i;
 				break;

@@ -40,8 +40,8 @@ public class FloatingSystem : MonoBehaviour, IActivable, IAreaAndGroundSystem {
 	private void Start()
 	{
 		// Each detector registers itself on its triggers, so no field needs to hold it.
-		FloatingDetector detArea = new FloatingDetector(this, this, triggersArea, true);
-		FloatingDetector detGround = new FloatingDetector(this, this, triggersGround, false);
+		new FloatingDetector(this, this, triggersArea, true);
+		new FloatingDetector(this, this, triggersGround, false);
 	
 		steps = new bool[triggersArea.Length];
 		

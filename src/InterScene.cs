@@ -117,7 +117,7 @@ public class InterScene : MonoBehaviour
                                 StartCoroutine(LoadCutScene("Cut2"));
                                 return;
                             }
-                            break; ;
+                            break;
                         case "Level10":
                             if (PlayerPrefsX.GetBool("Cut3", true))
                             {
@@ -165,7 +165,7 @@ public class InterScene : MonoBehaviour
                                 StartCoroutine(LoadCutScene("Cut2"));
                                 return;
                             }
-                            break; ;
+                            break;
                         case 11:
                             if (PlayerPrefsX.GetBool("Cut3", true))
                             {

@@ -14,8 +14,7 @@ public class LightingSound : MonoBehaviour
     public void PlaySound()
     {
         source.Stop();
-        AudioClip clip = clips[Random.Range(0, clips.Length)];
-        source.clip = clip;
+        source.clip = clips[Random.Range(0, clips.Length)];
         // Takes the animator's volume at the moment of playing. clips must not be empty.
         source.volume = animatorController.currentVolume;
         source.Play();

@@ -70,7 +70,7 @@ public class LoadingScreen : MonoBehaviour
             return;
         }
 
-        InterScene interScene = ((GameObject)Instantiate(Resources.Load<GameObject>("Inter Scene Loader"))).GetComponent<InterScene>();
+        InterScene interScene = Instantiate(Resources.Load<GameObject>("Inter Scene Loader")).GetComponent<InterScene>();
         // Sets the loader's own name field, which SceneLoaded uses as the target.
         interScene.name = level;
         interScene.useName = true;
@@ -87,7 +87,7 @@ public class LoadingScreen : MonoBehaviour
             return;
         }
 
-        InterScene interScene = ((GameObject)Instantiate(Resources.Load<GameObject>("Inter Scene Loader"))).GetComponent<InterScene>();
+        InterScene interScene = Instantiate(Resources.Load<GameObject>("Inter Scene Loader")).GetComponent<InterScene>();
         interScene.index = levelIndex;
 
         levelNumber = levelIndex;

@@ -14,7 +14,7 @@ public class NotifyAnimatorSpeed : MonoBehaviour, IActivable {
 	private void Start()
 	{
 		if(!anim)
-		   anim = (Animator)GetComponent(typeof(Animator));
+		   anim = GetComponent<Animator>();
 		
 		player = PlayerDot.instance;
 		// Update runs only between OnActivatorEnter and OnActivatorRestart.

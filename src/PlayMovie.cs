@@ -63,7 +63,7 @@ public class PlayMovie : MonoBehaviour
 	//Ordena los nombres 
 	public void OrderTextures()
 	{
-		UnityEngine.Texture[] newT = new UnityEngine.Texture[textures.Length];
+		Texture[] newT = new Texture[textures.Length];
 
 		for (int i = 0; i < textures.Length; i++)
 		{
