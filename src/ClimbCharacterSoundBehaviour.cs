@@ -19,7 +19,7 @@ public class ClimbCharacterSoundBehaviour : CustomBehaviour
     }
 
     private bool canPlayClimbSound;
-    private bool stateEnaled;
+    private bool stateEnabled;
 
     private LastPlayed last;
 
@@ -45,7 +45,7 @@ public class ClimbCharacterSoundBehaviour : CustomBehaviour
         {
             // Only a HangJump that follows a state machine entry enables the update sounds.
             ignoreState = false;
-            stateEnaled = true;
+            stateEnabled = true;
         }
     }
 
@@ -60,7 +60,7 @@ public class ClimbCharacterSoundBehaviour : CustomBehaviour
 
     public override void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        if(stateEnaled)
+        if(stateEnabled)
         {
             // Nothing plays while layer 0 is in a transition.
             if (animator.IsInTransition(0))
@@ -110,6 +110,6 @@ public class ClimbCharacterSoundBehaviour : CustomBehaviour
 
     public override void OnStateMachineExit(Animator animator, int stateMachinePathHash)
     {
-        stateEnaled = false;
+        stateEnabled = false;
     }
 }

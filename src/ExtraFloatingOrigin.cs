@@ -39,17 +39,17 @@ public class ExtraFloatingOrigin : MonoBehaviour
         var particles = FindObjectsOfType<ParticleSystem>();
         foreach (var group in particles)
         {
-            var main1 = group.main;
+            var main = group.main;
             // Sized to maxParticles so GetParticles can return every live particle.
-            var emitterParticles = new ParticleSystem.Particle[main1.maxParticles];
-            var count2 = group.GetParticles(emitterParticles);
+            var emitterParticles = new ParticleSystem.Particle[main.maxParticles];
+            var particleCount = group.GetParticles(emitterParticles);
 
-            for (var i = 0; i < count2; i++)
+            for (var i = 0; i < particleCount; i++)
             {
                 emitterParticles[i].position -= distance;
             }
 
-            group.SetParticles(emitterParticles, count2);
+            group.SetParticles(emitterParticles, particleCount);
         }
     }
 }

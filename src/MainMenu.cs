@@ -62,24 +62,24 @@ public class MainMenu : MMenu {
     /// </summary>
     public void Continue()
     {
-        int levelName = 1;
-        for (; levelName < 15; levelName++)
+        int levelNumber = 1;
+        for (; levelNumber < 15; levelNumber++)
         {
-            if (GlobalConfig.GetFloat("Level" + levelName + "T", float.MaxValue) == float.MaxValue)
+            if (GlobalConfig.GetFloat("Level" + levelNumber + "T", float.MaxValue) == float.MaxValue)
             {
                 break;
             }
         }
 
-        GlobalConfig.SavedLevelData data = GlobalConfig.SavedLevel(levelName);
+        GlobalConfig.SavedLevelData data = GlobalConfig.SavedLevel(levelNumber);
 
         // continueLevel is only set here, and only when the save belongs to the chosen level.
-        if (data.level == levelName)
+        if (data.level == levelNumber)
         {
             GlobalConfig.continueLevel = true;
         }
 
-        LoadingScreen.instance.LoadLevel("Level" + levelName);    
+        LoadingScreen.instance.LoadLevel("Level" + levelNumber);    
     }
 
     public void OnLoadScreenOpen()
@@ -128,7 +128,7 @@ public class MainMenu : MMenu {
         }
     }
 
-    void ShowPerspectiveTurorial()
+    void ShowPerspectiveTutorial()
     {
         // Tilt is limited to 30 during character selection. The perspective tutorial runs only
         // until it has been shown once.
@@ -396,7 +396,7 @@ public class MainMenu : MMenu {
         animCharacter.SetTrigger("Close");
 
         animCam.SetTrigger(defaultHash);
-        Invoke("ShowPerspectiveTurorial", showCharactersTimer);
+        Invoke("ShowPerspectiveTutorial", showCharactersTimer);
     }
 
     public override void OnClickYes()

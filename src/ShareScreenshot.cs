@@ -169,14 +169,14 @@ public class ShareScreenshot : MonoBehaviour {
     var persistentDataPath = Application.persistentDataPath;
     // Keeps the path up to and including the fourth separator from the end, e.g. "/a/b/c/d/e/f"
     // becomes "/a/b/". With fewer than four, index ends at -1 and the result is empty.
-    int num = 0;
+    int separators = 0;
     var index = 0;
     for (index = persistentDataPath.Length - 1; index > -1; index--)
     {
       if (persistentDataPath[index] == '/' || persistentDataPath[index] == '\\')
       {
-        num++;
-        if (num == 4)
+        separators++;
+        if (separators == 4)
         {
           break;
         }

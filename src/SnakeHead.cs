@@ -71,8 +71,8 @@ public class SnakeHead : MonoBehaviour
         if (targetPosition.nextPosition != null)
         {
             // A body segment is left at the current waypoint before the head advances.
-            var bodyGO = ExtrasPool.GetObject(bodyPrefab).GetComponent<SnakeBody>();
-            bodyGO.Init(this);
+            var body = ExtrasPool.GetObject(bodyPrefab).GetComponent<SnakeBody>();
+            body.Init(this);
 
             targetPosition = targetPosition.nextPosition;
             transform.rotation = Quaternion.LookRotation((targetPosition.transform.position - transform.position).normalized, Vector3.back);

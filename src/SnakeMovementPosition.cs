@@ -15,7 +15,7 @@ public class SnakeMovementPosition : MonoBehaviour
     {
         // Named after the first waypoint plus this one's 1-based index: called on the third
         // waypoint, the new one gets " (3)".
-        var go = new GameObject(GetFirstName() + " (" + GetNumerPosition() + ")");
+        var go = new GameObject(GetFirstName() + " (" + GetNumberPosition() + ")");
         go.transform.parent = transform.parent;
         go.transform.position = position;
         var pos = go.AddComponent<SnakeMovementPosition>();
@@ -26,7 +26,7 @@ public class SnakeMovementPosition : MonoBehaviour
     /// <summary>
     /// Counts back to the first waypoint; the first returns 1.
     /// </summary>
-    int GetNumerPosition()
+    int GetNumberPosition()
     {
         var count = 1;
 
